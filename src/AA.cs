@@ -54,5 +54,6 @@ public class AA : MonoBehaviour {
 
     public void show_acheivments()
     {
+        PlayGamesScript.ShowAchievementsUI();
     }
 }

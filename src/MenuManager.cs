@@ -1539,7 +1539,7 @@ public class MenuManager : MonoBehaviour
 
     public void buy_inapp_truck()
     {
-        
+        iap_purchaser.instance.P_madtruck();
     }
 
 

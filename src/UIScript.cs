@@ -1,9 +1,12 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class UIScript : MonoBehaviour {
     // Property
 
     public static UIScript Instance { get; private set; }
+
+    public Text pointsText;
 
     private void Start()
     {
@@ -83,6 +86,7 @@ public class UIScript : MonoBehaviour {
     }
     public void UpdatePointsText()
     {
+        pointsText.text = ManagerScript.Counter.ToString();
     }
 
 }

@@ -21,6 +21,6 @@ public class drifting_points : MonoBehaviour
 
     void Update()
     {
-
+        driftPoint.text = MoreMountains.HighroadEngine.CarBehaviour.instance.drift_points.ToString();
     }
 }

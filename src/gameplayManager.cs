@@ -1117,7 +1117,7 @@ public class gameplayManager : MonoBehaviour
 
     public void Rate()
     {
-        
+        Application.OpenURL("market://details?id=" + Application.identifier);
     }
 
     /// <summary>
