@@ -208,6 +208,7 @@ namespace UnityEngine
         public static bool quitRequested;
         public static string currentScene;
         public static int exceptions;
+        public static Action<string> sceneLoaded;
 
         static readonly List<GameObject> all = new List<GameObject>();
         static readonly List<Component> comps = new List<Component>();
@@ -295,6 +296,7 @@ namespace UnityEngine
             try { scenes[name](); }
             finally { building = false; }
             foreach (var b in comps.Skip(first).OfType<MonoBehaviour>().ToList()) AwakeIfActive(b);
+            if (sceneLoaded != null) sceneLoaded(name);
         }
 
         internal static void Register(GameObject g) { all.Add(g); }
