@@ -297,18 +297,10 @@ public static class Commands
         return string.Join(" ", parts);
     }
 
-    /// <summary>The saved value of a PlayerPrefs key, with its type.</summary>
+    /// <summary>The saved value of a PlayerPrefs key: a getter of another type reads its default.</summary>
     public static string Pref(string key)
     {
         if (!PlayerPrefs.HasKey(key)) return "pref " + key + ": not set";
-        object stored = null;
-        var values = typeof(PlayerPrefs).GetProperty("Values", BindingFlags.NonPublic | BindingFlags.Static);
-        var dict = values == null ? null : values.GetValue(null) as System.Collections.IDictionary;
-        if (dict != null && dict.Contains(key)) stored = dict[key];
-        if (stored is int) return "pref " + key + ": int " + PlayerPrefs.GetInt(key);
-        if (stored is float) return "pref " + key + ": float " + F(PlayerPrefs.GetFloat(key));
-        if (stored is string) return "pref " + key + ": string \"" + PlayerPrefs.GetString(key) + "\"";
-        // Type not known: the three getters (a getter of another type reads its default).
         return "pref " + key + ": int " + PlayerPrefs.GetInt(key) + ", float " + F(PlayerPrefs.GetFloat(key)) + ", string \"" + PlayerPrefs.GetString(key) + "\"";
     }
 
