@@ -293,6 +293,11 @@ public static class Commands
         if (renderer != null) parts.Add("paint=" + renderer.material.color);
         var button = g.GetComponent<RCC_UIController>();
         if (button != null) parts.Add("pressing=" + Lower(button.pressing));
+        var camera = g.GetComponent<RCC_Camera>();
+        if (camera != null) parts.Add("follows=" + (camera.playerCar ? camera.playerCar.name : "none") + " distance=" + F(camera.distance) + " height=" + F(camera.height) + " mode=" + camera.cameraMode);
+        var mover = g.GetComponent<hoMove>();
+        if (mover != null) parts.Add("stopped=" + Lower(mover.stopped) + " moving=" + Lower(mover.enabled));
+        if (g.GetComponent<WheelRotation>() != null) parts.Add("rotation=" + g.transform.eulerAngles);
         if (g.tag != "Untagged") parts.Add("tag=" + g.tag);
         return string.Join(" ", parts);
     }
