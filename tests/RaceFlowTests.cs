@@ -13,12 +13,12 @@ public class RaceFlowTests : GameTest
         Assert.Contains("active=true", Show("Level1"));
     }
 
-    /// <summary>A returning player who is on level 2 plays it from the level screen.</summary>
-    void Level2(string carPrefs = null)
+    /// <summary>A returning player who is on level 2 (with car 2 chosen, if asked) plays it from the level screen.</summary>
+    void Level2(bool car2 = false)
     {
         PlayerPrefs.SetInt("currentLevelis", 2);
         PlayerPrefs.SetInt("S_level1", 3);
-        if (carPrefs != null) { PlayerPrefs.SetInt("car_counter_is", 2); PlayerPrefs.SetInt("LockCar2", 0); }
+        if (car2) { PlayerPrefs.SetInt("car_counter_is", 2); PlayerPrefs.SetInt("LockCar2", 0); }
         ReturningPlayer();
         PlayFromLevelScreen();
     }
@@ -194,7 +194,7 @@ public class RaceFlowTests : GameTest
     [Fact]
     public void R15_SoundsWheelsAndTheChosenCar()
     {
-        Level2("car 2");
+        Level2(car2: true);
         Assert.Contains("active=true", Show("Umbra"));
         Assert.Contains("active=false", Show("Skid"));
         Do("click gameplayManager.skidPlay");
