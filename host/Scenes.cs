@@ -380,6 +380,7 @@ public static class Scenes
         Tag(Make("jumpCamera"), "jumpcamera");
         Tag(Make("NosFlame"), "NosFlame");
         gm.gameplayMusic = Make("Music", (Transform)null, typeof(AudioSource));
+        gm.gameplayMusic.GetComponent<AudioSource>().Play(); // the race music plays on awake
 
         // The player's car: Rigidbody, Collider, the game's scripts on it, then the lap and
         // position script and the mover last (the lap counter sees the finish line after
@@ -405,9 +406,9 @@ public static class Scenes
         for (int n = 1; n <= 3; n++)
             Tag(Make("AiCar" + n, (Transform)null, typeof(Collider), typeof(Computer_Car_Script), typeof(hoMove)), "AiCar" + n);
 
-        // An obstacle that AddTarque turns when a HardleCar-tagged trigger meets it.
-        Make("obstacle", (Transform)null, typeof(Rigidbody), typeof(Collider), typeof(AddTarque));
-        Tag(Make("HardleCar", (Transform)null, typeof(Collider)), "HardleCar");
+        // An obstacle that AddTarque turns (its Inspector torque) when a HardleCar-tagged car meets it.
+        Make("obstacle", (Transform)null, typeof(Rigidbody), typeof(Collider), typeof(AddTarque)).GetComponent<AddTarque>().torque = new Vector3(0, 500, 0);
+        Tag(Make("HardleCar", (Transform)null, typeof(Rigidbody), typeof(Collider)), "HardleCar");
 
         // The race HUD: the buttons found by name (each with Animator, Image and Button; NOS and
         // NOS1 also with RCC_UIController), the boost bars, the lap and position displays.
