@@ -47,5 +47,6 @@ public abstract class GameTest : IDisposable
     }
 
     protected static string Show(string name) { return Commands.Show(name); }
+    protected static bool Active(string name) { return Show(name).Contains("active=true"); }
     protected static int Int(string key) { return PlayerPrefs.GetInt(key); }
 }

@@ -11,7 +11,6 @@ public class GarageTests : GameTest
         Do("click MenuManager.store_panel", "wait 1");
     }
 
-    static bool Active(string name) { return Show(name).Contains("active=true"); }
     static bool Interactable(string name) { return Show(name).Contains("interactable=true"); }
 
     [Fact]

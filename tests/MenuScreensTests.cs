@@ -5,8 +5,6 @@ public class MenuScreensTests : GameTest
 {
     static Vector3 Pos(string name) { return Commands.Find(name).transform.position; }
 
-    static bool Active(string name) { return Show(name).Contains("active=true"); }
-
     static bool Open(int level) { return Show("Level" + level).Contains("interactable=true"); }
 
     /// <summary>Garage, Go, level n, objective, play, then the race loads.</summary>
