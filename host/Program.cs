@@ -9,6 +9,12 @@ public static class Program
     public static int Main(string[] args)
     {
         Engine.sceneLoaded = name => Console.WriteLine("scene: " + name);
+        // The loading screens write their progress into a Text named m_Text: shown as the scene goes.
+        Engine.sceneUnloading = name =>
+        {
+            var text = GameObject.Find("m_Text");
+            if (text) Console.WriteLine(text.GetComponent<UnityEngine.UI.Text>().text);
+        };
         Scenes.Boot();
         string line;
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null)

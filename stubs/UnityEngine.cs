@@ -208,7 +208,7 @@ namespace UnityEngine
         public static bool quitRequested;
         public static string currentScene;
         public static int exceptions;
-        public static Action<string> sceneLoaded;
+        public static Action<string> sceneLoaded, sceneUnloading;
 
         static readonly List<GameObject> all = new List<GameObject>();
         static readonly List<Component> comps = new List<Component>();
@@ -289,6 +289,7 @@ namespace UnityEngine
         {
             var name = pendingScene;
             pendingScene = null;
+            if (sceneUnloading != null && currentScene != null) sceneUnloading(currentScene);
             DestroyNow(all.Where(g => !g.transform.root.gameObject.kept).Cast<Object>().ToList());
             currentScene = name;
             building = true;
