@@ -25,9 +25,14 @@ public class AdsManager : MonoBehaviour
         }
     }
 
-    bool adsRemoved()
+    // Interstitials and banners are skipped once the remove-ads purchase has set Removeads.
+    void showAd(string ad)
     {
-        return PlayerPrefs.GetInt("Removeads") == 1;
+        if (PlayerPrefs.GetInt("Removeads") == 1)
+        {
+            return;
+        }
+        Debug.Log("Ad: " + ad + " shown");
     }
 
     public void LogEvent(string eventName)
@@ -37,20 +42,12 @@ public class AdsManager : MonoBehaviour
 
     public void ShowInterstitial()
     {
-        if (adsRemoved())
-        {
-            return;
-        }
-        Debug.Log("Ad: interstitial shown");
+        showAd("interstitial");
     }
 
     public void ShowBanner()
     {
-        if (adsRemoved())
-        {
-            return;
-        }
-        Debug.Log("Ad: banner shown");
+        showAd("banner");
     }
 
     public void HideBanner()
@@ -60,11 +57,7 @@ public class AdsManager : MonoBehaviour
 
     public void ShowRectBanner()
     {
-        if (adsRemoved())
-        {
-            return;
-        }
-        Debug.Log("Ad: rect banner shown");
+        showAd("rect banner");
     }
 
     public void HideRectBanner()
