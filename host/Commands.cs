@@ -1,4 +1,4 @@
-// The player's and the physics engine's part, one command a line (design.md section 7). Execute()
+// The player's and the physics engine's part, one command a line. Execute()
 // runs one line and prints what it has to say; every command except show, pref and quit then runs
 // at least one frame. Tests drive the game with the same calls.
 using System;

@@ -23,7 +23,7 @@ public static class Scenes
     public const int LevelCount = 21;
     public const int CheckpointCount = 22;
 
-    /// <summary>Lengths of the Inspector arrays that the code indexes (shared/gaps.md 4.4); others are empty.</summary>
+    /// <summary>Lengths of the Inspector arrays that the code indexes; others are empty.</summary>
     static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
     {
         { "gameplayManager.allAudios", 21 }, { "gameplayManager.gameMusics", 4 }, { "gameplayManager.loadingSprites", 4 },
@@ -411,7 +411,7 @@ public static class Scenes
         Tag(Make("HardleCar", (Transform)null, typeof(Rigidbody), typeof(Collider)), "HardleCar");
 
         // The race HUD: the buttons found by name (each with Animator, Image and Button; NOS and
-        // NOS1 also with RCC_UIController), the boost bars, the lap and position displays.
+        // NOS1 also with RCC_UIController), the boost bar, the lap and position displays.
         var canvas = Make("Canvas");
         gm.HUD = Make("HUD", canvas);
         gm.NOS = Make("NOS", gm.HUD, typeof(RCC_UIController), typeof(Animator), typeof(Button));
@@ -420,8 +420,7 @@ public static class Scenes
         gm.Left = Make("ArrowLeft", gm.HUD, typeof(Animator), typeof(Button));
         Make("CamChanger", gm.HUD, typeof(Animator), typeof(Button));
         Make("Respawn", gm.HUD, typeof(Animator), typeof(Button));
-        Make("NOSREDUCE", gm.HUD, typeof(Image));
-        Tag(Make("boostReduce", gm.HUD, typeof(Image)), "boostReduce");
+        Tag(Make("NOSREDUCE", gm.HUD, typeof(Image)), "boostReduce");
         gm.playerPos = Make("playerPos", gm.HUD, typeof(RawImage));
         var lapDisplay = Make("lapDisplay", gm.HUD, typeof(Text)).GetComponent<Text>();
         sensor.lapText = Make("lapText", gm.HUD, typeof(Text)).GetComponent<Text>();

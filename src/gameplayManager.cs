@@ -1107,10 +1107,12 @@ public class gameplayManager : MonoBehaviour
         // The paused timescale is reset here because a timescale change survives a scene load.
         Time.timeScale = 1;
         // Level_complete sets retry after it has already moved currentLevel forward. Stepping back
-        // one here replays the race that just ended and not the next one.
+        // one here replays the race that just ended and not the next one; from the wrap to level 1,
+        // that is the last level.
         if (retry == true)
         {
             LevelSelection.instance.currentLevel--;
+            if (LevelSelection.instance.currentLevel == 0) LevelSelection.instance.currentLevel = Levels.Length;
         }
         SceneManager.LoadScene("after");
     }

@@ -80,7 +80,7 @@ public class RaceTests : GameTest
         Race(2);
         Do("hold NOS", "wait 1");
         Assert.InRange(NoS, 55f, 60f);
-        Assert.Contains("fill=0.49", Show("boostReduce"));
+        Assert.Contains("fill=0.49", Show("NOSREDUCE"));
         Assert.Contains("active=true", Show("NosFlame"));
         Assert.Contains("audio=playing", Show("booster"));
         Assert.True(Player.GetComponent<Rigidbody>().force.z > 0);
@@ -270,6 +270,19 @@ public class RaceTests : GameTest
                 Do("click gameplayManager.next", "wait 2");
                 Assert.Contains("interactable=" + (shortBy == 0 ? "true" : "false"), Show("Level" + (gate + 1)));
             }
+    }
+
+    [Fact]
+    public void Rule_AfterTheLastLevelRetryReplaysItAndNextWrapsToLevelOne()
+    {
+        Race(21, "levels", 20, "unlockAllLevels", 1);
+        Finish(21);
+        Do("click gameplayManager.Retry", "wait 1");
+        Assert.Equal(21, LevelSelection.instance.currentLevel);
+        Assert.Contains("active=true", Show("Level21"));
+        Finish(21);
+        Do("click gameplayManager.next", "wait 2");
+        Assert.Equal(1, LevelSelection.instance.currentLevel);
     }
 
     [Fact]
