@@ -150,14 +150,14 @@ public static class Commands
         int dot = target == null ? -1 : target.LastIndexOf('.');
         if (dot <= 0 || dot == target.Length - 1) { Say("usage: click Class.method [n]"); return; }
         string className = target.Substring(0, dot), method = target.Substring(dot + 1);
-        int n = 0;
+        float n = 0;
         bool hasArg = number != null;
-        if (hasArg && !int.TryParse(number, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) { Say("refused: click " + target + ": n must be a whole number"); return; }
+        if (hasArg && !float.TryParse(number, NumberStyles.Float, CultureInfo.InvariantCulture, out n)) { Say("refused: click " + target + ": n must be a number"); return; }
         var type = ScriptType(className);
         if (type == null) { Say("refused: click " + target + ": no script class " + className); return; }
         var mi = type.GetMethods(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(m => m.Name == method &&
-            (hasArg ? m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(int) : m.GetParameters().Length == 0));
-        if (mi == null) { Say("refused: click " + target + ": " + className + " has no public method " + method + (hasArg ? "(int)" : "()")); return; }
+            (hasArg ? m.GetParameters().Length == 1 && (m.GetParameters()[0].ParameterType == typeof(float) || m.GetParameters()[0].ParameterType == typeof(int) && n == (int)n) : m.GetParameters().Length == 0));
+        if (mi == null) { Say("refused: click " + target + ": " + className + " has no public method " + method + (hasArg ? "(number)" : "()")); return; }
         GameObject inactive;
         var script = LiveScript(type, out inactive);
         if (script == null)
@@ -165,7 +165,7 @@ public static class Commands
             Say("refused: click " + target + ": " + (inactive != null ? "its object " + inactive.name + " is not active" : "no " + className + " in this scene"));
             return;
         }
-        if (hasArg) Engine.Call(script, method, n); else Engine.Call(script, method);
+        if (hasArg) Engine.Call(script, method, mi.GetParameters()[0].ParameterType == typeof(int) ? (object)(int)n : n); else Engine.Call(script, method);
     }
 
     /// <summary>Presses (hold) or lets go (release) an RCC_UIController button.</summary>

@@ -348,6 +348,7 @@ public static class Scenes
 
         Fill(rewards);
         st.settingPanel = Hide(Make("settingPanel", st.gameObject));
+        Fill(st, st.settingPanel.transform);
         pr.profile_report_panel = Hide(Make("profile_report_panel", pr.gameObject));
         Fill(tw);
     }

@@ -177,6 +177,42 @@ public class MenuScreensTests : GameTest
         Assert.Equal(Pos("Level3"), Pos("selectorLevels"));
     }
 
+    static bool EffectsManagerOn { get { return lerpCamera.instance.Managers.transform.GetChild(3).gameObject.activeSelf; } }
+
+    [Fact]
+    public void M25_SettingsSaveTheVolumesThatTheNextRacePlaysAt()
+    {
+        ReturningPlayer();
+        Do("click inappCallingFunc.closePopups", "click settings.setting_btn", "wait 1");
+        Assert.True(Active("settingPanel"));
+        Assert.Contains("value=1", Show("musicSlider"));
+        Do("click settings.OnMusicChange 0.4", "click settings.OnAudioChange 0.2", "key Escape", "wait 1");
+        Assert.False(Active("settingPanel"));
+        Race(2);
+        Assert.Contains("volume=0.4", Show("Music"));
+        Assert.Contains("volume=0.2", Show("allAudios0"));
+        Assert.False(EffectsManagerOn);
+
+        Scenes.Boot();
+        Do("wait 1", "click settings.setting_btn", "wait 1");
+        Assert.Contains("value=0.2", Show("audioSlider"));
+        Do("click settings.OnAudioChange 0.8", "click settings.Close_setting_btn", "wait 1");
+        Assert.False(Active("settingPanel"));
+        Race(2);
+        Assert.True(EffectsManagerOn);
+    }
+
+    [Fact]
+    public void M26_ProfileReportOpensAndTheBackKeyClosesIt()
+    {
+        ReturningPlayer();
+        Do("click inappCallingFunc.closePopups", "click profile_report.profile_report_btn", "wait 1");
+        Assert.True(Active("profile_report_panel"));
+        Do("key Escape", "wait 1");
+        Assert.False(Active("profile_report_panel"));
+        Assert.False(Active("quitPanel"));
+    }
+
     /// <summary>
     /// Level buttons 1-6 open with progress alone; 7-11, 12-16 and 17-21 need both the stars and
     /// the crowns of their gate (13/9, 26/20, 40/34); nothing past the saved progress opens;
@@ -232,11 +268,8 @@ public class MenuScreensTests : GameTest
     {
         PlayerPrefs.SetInt("cash", 5000);
         ReturningPlayer();
-        Do("click MenuManager.inAppPanelFunc", "wait 1", "click dailyReward.spinner_reward_btn", "wait 1");
-        // The settings and profile report panels open from Inspector-bound buttons (SetActive).
-        settings.instance.settingPanel.SetActive(true);
-        profile_report.instance.profile_report_panel.SetActive(true);
-        Do("click inappCallingFunc.showPopups");
+        Do("click MenuManager.inAppPanelFunc", "wait 1", "click dailyReward.spinner_reward_btn", "wait 1",
+           "click settings.setting_btn", "wait 1", "click profile_report.profile_report_btn", "wait 1", "click inappCallingFunc.showPopups");
         string[] order = { "spinner_panel", "settingPanel", "profile_report_panel", "inappPanel", "popups" };
         for (int i = 0; i < order.Length; i++)
         {
