@@ -7,26 +7,21 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, OutBack }
+    public enum Ease { }
 
     public class Tweener
     {
         public RectTransform target;
         public Vector2 startValue;
         public Vector2 endValue;
-        public float duration;
-        public float delay;
-        public Ease ease = Ease.OutQuad;
 
         public Tweener SetDelay(float delay)
         {
-            this.delay = delay;
             return this;
         }
 
         public Tweener SetEase(Ease ease)
         {
-            this.ease = ease;
             return this;
         }
 
@@ -45,16 +40,13 @@ namespace DG.Tweening
     {
         public static List<Tweener> tweens = new List<Tweener>();
 
-        // Returns the number of tweens rewound, as DOTween does.
-        public static int SmoothRewindAll()
+        public static void SmoothRewindAll()
         {
             Prune();
             foreach (Tweener t in tweens) t.Rewind();
-            return tweens.Count;
         }
 
-        // Returns the number of tweens restarted, as DOTween does.
-        public static int RestartAll(bool includeDelay = true)
+        public static void RestartAll(bool includeDelay = true)
         {
             Prune();
             foreach (Tweener t in tweens)
@@ -62,7 +54,6 @@ namespace DG.Tweening
                 t.Rewind();
                 t.Complete();
             }
-            return tweens.Count;
         }
 
         // Tweens whose RectTransform was destroyed are dropped.
@@ -74,14 +65,12 @@ namespace DG.Tweening
 
     public static class DOTweenModuleUI
     {
-        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
+        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration)
         {
-            if (snapping) endValue = new Vector2(Mathf.Round(endValue.x), Mathf.Round(endValue.y));
             Tweener t = new Tweener();
             t.target = target;
             t.startValue = target.anchoredPosition;
             t.endValue = endValue;
-            t.duration = duration;
             DOTween.tweens.Add(t);
             t.Complete();
             return t;

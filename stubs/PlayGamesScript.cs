@@ -1,5 +1,5 @@
 // Stand-in for the game's sign-in, achievements and leaderboard service script (Google Play Games).
-// There is no such service here: every call writes a log line and keeps what it was told.
+// There is no such service here: every call writes a log line; unlocked achievements are kept.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,8 +9,6 @@ public class PlayGamesScript : MonoBehaviour
 
     // Achievement ids unlocked so far, in order, each once.
     public static List<string> unlockedAchievements = new List<string>();
-    // Best score submitted to each leaderboard id.
-    public static Dictionary<string, long> scores = new Dictionary<string, long>();
 
     void Awake()
     {
@@ -26,8 +24,6 @@ public class PlayGamesScript : MonoBehaviour
     public static void AddScoreToLeaderboard(string leaderboardId, long score)
     {
         Debug.Log("PlayGames: score " + score + " to leaderboard " + leaderboardId + " (no service here)");
-        long best;
-        if (!scores.TryGetValue(leaderboardId, out best) || score > best) scores[leaderboardId] = score;
     }
 
     public static void ShowAchievementsUI()

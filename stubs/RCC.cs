@@ -8,7 +8,7 @@ public class RCC_Camera : MonoBehaviour
 {
     public static RCC_Camera instance;
 
-    public enum CameraMode { TPS, FPS, WHEEL, FIXED, CINEMATIC, TOP }
+    public enum CameraMode { TPS, FIXED }
 
     public Transform playerCar;
     public float distance = 6f;

@@ -33,8 +33,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -112,16 +110,12 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-        public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -141,7 +135,6 @@ namespace UnityEngine
         Transform _parent;
         public Vector3 position;
         public Quaternion rotation = Quaternion.identity;
-        public Vector3 localScale = new Vector3(1, 1, 1);
 
         public Transform parent { get { return _parent; } set { SetParent(value); } }
 
@@ -152,13 +145,9 @@ namespace UnityEngine
             if (p != null) p.children.Add(this);
         }
 
-        public void SetParent(Transform p, bool worldPositionStays) { SetParent(p); }
-
         public Transform root { get { return _parent == null ? this : _parent.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public Transform Find(string n) { return children.FirstOrDefault(c => c.name == n); }
-        internal List<Transform> Children { get { return children; } }
 
         public Vector3 eulerAngles
         {

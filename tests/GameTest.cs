@@ -19,7 +19,6 @@ public abstract class GameTest : IDisposable
         Application.persistentDataPath = dataDir;
         PlayerPrefs.DeleteAll();
         PlayGamesScript.unlockedAchievements.Clear();
-        PlayGamesScript.scores.Clear();
         Billing.Store.answerPaid = false;
         Scenes.Boot();
     }

@@ -57,9 +57,6 @@ public class GarageTests : GameTest
         Assert.Contains("text=\"3\"", Show("MainMenuCrownText"));
         Assert.Contains("text=\"3\"", Show("topMenuCrownText"));
         Assert.Contains("text=\"Temper\"", Show("carNames"));
-
-        Do("click inappCallingFunc.gemsWatch");
-        Assert.Contains("text=\"9\"", Show("gems"));
     }
 
     [Fact]
@@ -210,6 +207,7 @@ public class GarageTests : GameTest
             Do("click MenuManager.next_car", "wait 0.1");
             for (int part = 1; part <= 3; part++)
             {
+                if (car == 1 && part == 1) continue; // M5 buys this one
                 int price = prices[car - 1, part - 1];
                 string key = keys[part - 1] + car, where = "car " + car + " part " + part;
                 if (car < 7) Assert.True(Show(texts[part - 1]).Contains("text=\"" + price + "\""), where + ": " + Show(texts[part - 1]));

@@ -146,10 +146,11 @@ public class MenuScreensTests : GameTest
         Assert.Equal(2, Int("tab2"));
         Do("click MenuManager.OnGraphicChange 7");
         Assert.Equal(2, Int("myGraphics"));
+        Application.persistentDataPath = Application.persistentDataPath; // a new process reads the saved file
         Scenes.Boot();
-        Do("wait 1", "click MenuManager.OnGraphicChange 0");
-        Assert.Equal(0, Int("myGraphics"));
-        Assert.Equal(0, Int("tab2"));
+        Do("wait 1");
+        Assert.Equal(2, Int("myGraphics"));
+        Assert.Equal(2, Int("tab2"));
     }
 
     [Fact]

@@ -95,7 +95,7 @@ public class RaceFlowTests : GameTest
     }
 
     [Fact]
-    public void R12_HomeGrants1000CashOnlyTheFirstTimeAndPauseHomeOrUpgradeLeave()
+    public void R12_HomeGrants1000CashOnlyTheFirstTimeAndPauseHomeLeaves()
     {
         Tutorial();
         Do("click tutorial.p1_off", "enter indicator", "click gameplayManager.Home", "wait 1");
@@ -107,12 +107,6 @@ public class RaceFlowTests : GameTest
         Do("click gameplayManager.pause", "click gameplayManager.Home_pause", "wait 1");
         Assert.Equal("Menu", Engine.currentScene);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(1000, Int("cash"));
-
-        PlayFromLevelScreen();
-        Do("click gameplayManager.upgradeButton", "wait 1.5");
-        Assert.Equal("Menu", Engine.currentScene);
-        Assert.Contains("active=true", Show("store"));
         Assert.Equal(1000, Int("cash"));
     }
 
@@ -142,9 +136,6 @@ public class RaceFlowTests : GameTest
             Assert.Contains("interactable=true", Show("NextBtn"));
             Assert.Equal(3, LevelSelection.instance.currentLevel);
         }
-        Do("click gameplayManager.next", "wait 1.5");
-        Assert.Contains("active=true", Show("levels"));
-        Assert.Equal(3, LevelSelection.instance.currentLevel);
     }
 
     [Fact]

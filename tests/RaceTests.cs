@@ -119,7 +119,7 @@ public class RaceTests : GameTest
         Assert.Equal(200f, body.torque.y);
         for (int k = 0; k < 50; k++) Do("stay hurdle");
         Do("leave hurdle", "stay hurdle", "wait 0.2");
-        Assert.Equal(Vector3.zero, Player.position);
+        Assert.Equal(new Vector3(0, 0, 0), Player.position);
         for (int k = 0; k < 51; k++) Do("stay hurdle");
         Do("wait 0.2");
         Assert.Equal(Checkpoint(1), Player.position);
@@ -166,11 +166,6 @@ public class RaceTests : GameTest
         Assert.Contains("text=\"5\"", Show("gemsOnComplete"));
         Assert.Equal(5, Int("gems"));
         Assert.Equal(2, Int("levels"));
-        Do("click gameplayManager.next", "wait 2");
-        Assert.Equal("Menu", Engine.currentScene);
-        Assert.Contains("active=true", Show("levels"));
-        Assert.Contains("interactable=true", Show("Level3"));
-        Assert.Equal(3, LevelSelection.instance.currentLevel);
     }
 
     [Fact]

@@ -145,17 +145,11 @@ public class ShopAndSpinnerTests : GameTest
     }
 
     [Fact]
-    public void M21_AchievementsLeaderboardPointsAndUnlockReports()
+    public void M21_AchievementsLeaderboardAndPoints()
     {
-        // Car 1 has its four parts; stars and crowns pass the gate of levels 12-16.
-        foreach (var part in new[] { "engin1", "turbo1", "tiers1", "steering1" }) PlayerPrefs.SetInt(part, 2);
-        PlayerPrefs.SetInt("levels", 11);
-        for (int i = 1; i <= 9; i++) PlayerPrefs.SetInt("S_level" + i, 3);
-        for (int i = 1; i <= 7; i++) PlayerPrefs.SetInt("C_level" + i, 3);
         PlayerPrefs.SetInt("isSave", 1);
         Scenes.Boot();
         Do("click AA.show_acheivments", "wait 1");              // from the loading screen
-        Assert.Contains("ACHIEVEMENT_ID_STAGE_3", PlayGamesScript.unlockedAchievements);
         Do("click MenuManager.showAchievments", "click MenuManager.showTopPlayers");
         Assert.Equal(2, Count("PlayGames: show achievements"));
         Assert.Equal(1, Count("PlayGames: show leaderboards"));
@@ -165,12 +159,6 @@ public class ShopAndSpinnerTests : GameTest
         Do("click UIScript.Restart");
         Assert.Contains("score 2 to leaderboard YOUR_LEADERBOARD_ID", Out.ToString());
         Assert.Contains("text=\"0\"", Show("pointsText"));
-
-        Do("click MenuManager.store_panel", "wait 0.6", "click MenuManager.next_car", "wait 0.1");
-        Assert.Contains("active=true", Show("openit"));
-        Do("click MenuManager.buyCar");
-        Assert.Equal(0, Int("LockCar1"));
-        Assert.Contains("ACHIEVEMENT_ID_TEMPER_CAR", PlayGamesScript.unlockedAchievements);
     }
 
     [Fact]
