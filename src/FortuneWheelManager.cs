@@ -157,6 +157,7 @@ public class FortuneWheelManager : MonoBehaviour
                 break;
             case -(48):
                 RewardCoins(2000);
+                StartCoroutine(HideCoinsDelta());
                 break;
             case -(24):
                 RewardCoins(250);

@@ -49,9 +49,9 @@ public class LevelSelection : MonoBehaviour
         print("levels preffff isss : " + PlayerPrefs.GetInt("levels"));
         currentLevel = 1;
 		levelstounlock();
-		// Child 1 is the second level button; if it is already open the stage 2 achievement is
-		// granted.
-		if (levels.transform.GetChild(1).GetComponent<Button>().interactable)
+		// Child 6 is the first stage 2 level button; if it is already open the stage 2 achievement
+		// is granted.
+		if (levels.transform.GetChild(6).GetComponent<Button>().interactable)
 		{
 			UIScript.Instance.achievement_stage_2();
 		}

@@ -130,8 +130,7 @@ public class gameplayManager : MonoBehaviour
     void Start()
     {
         AdsManager.instance.HideRectBanner();
-        // The + binds to the string first, so car 2 logs as "…:21" and not 3.
-        AdsManager.instance.LogEvent("GamePlay Scene open and user playing level no. :" + MenuManager.instance.car_counter + 1);
+        AdsManager.instance.LogEvent("GamePlay Scene open and user playing level no. :" + LevelSelection.instance.currentLevel);
         AdsManager.instance.HideBanner();
         from = GameObject.FindWithTag("from").transform;
         toL = GameObject.FindWithTag("toL").transform;
@@ -247,10 +246,10 @@ public class gameplayManager : MonoBehaviour
         getColor();
         
 
-        positionObject = GameObject.FindWithTag("Player").GetComponent<player_pos_gui>();
 
 
         GameObject.Find("PlayerCars").transform.GetChild(MenuManager.instance.car_counter).gameObject.SetActive(true);
+        positionObject = GameObject.FindWithTag("Player").GetComponent<player_pos_gui>();
         // currentLevel from 1 to 21 turns on Levels[currentLevel - 1] and moves the car to that
         // level's player_Pos. GameObject.Find only searches active objects, so the level must be
         // enabled before the lookup. Level 1 is the tutorial.
@@ -1029,12 +1028,12 @@ public class gameplayManager : MonoBehaviour
     public void Home()
     {
         DOTween.SmoothRewindAll();
-        // The isSave flag makes this bonus happen at most once per install. Save runs before the
-        // flag is set, so if the app is killed between the two steps, the grant can be paid again.
+        // The isSave flag makes this bonus happen at most once per install. The flag is set before
+        // Save, so the grant and the flag are kept together.
         if (PlayerPrefs.GetInt("isSave") == 0) {
             PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 1000);
-            PlayerPrefs.Save();
             PlayerPrefs.SetInt("isSave", 1);
+            PlayerPrefs.Save();
         }
         Invoke("loading_on", 0.2f);
 

@@ -113,7 +113,7 @@ void Start ()
         }
         // 30 entries into passed triggers count as wrong direction. A correct checkpoint or a
         // respawn resets the count.
-        if (col.gameObject.tag == "back")
+        else if (col.gameObject.tag == "back")
         {
             backk++;
             print("backkkkkkkkk : " + backk);

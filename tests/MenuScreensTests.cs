@@ -217,7 +217,7 @@ public class MenuScreensTests : GameTest
     /// <summary>
     /// Level buttons 1-6 open with progress alone; 7-11, 12-16 and 17-21 need both the stars and
     /// the crowns of their gate (13/9, 26/20, 40/34); nothing past the saved progress opens;
-    /// unlocking all levels skips the gates.
+    /// unlocking all levels skips the gates; a stage's achievement comes only when its buttons open.
     /// </summary>
     [Fact]
     public void Rules_LevelButtonsOpenByProgressAndTheStarAndCrownGates()
@@ -239,6 +239,7 @@ public class MenuScreensTests : GameTest
         Boot(20, 12, 9);
         Assert.True(Open(6));
         Assert.False(Open(7));
+        Assert.DoesNotContain("ACHIEVEMENT_ID_STAGE_2", PlayGamesScript.unlockedAchievements);
         Boot(20, 13, 8);
         Assert.False(Open(7));
         Boot(20, 25, 30);
