@@ -14,7 +14,7 @@ public class GarageTests : GameTest
     static bool Interactable(string name) { return Show(name).Contains("interactable=true"); }
 
     [Fact]
-    public void M2_ProfileOnTheMenuShowsNameRankAvatarAndReopens()
+    public void ProfileOnTheMenuShowsNameRankAvatarAndReopens()
     {
         PlayerPrefs.SetInt("levels", 4);
         ReturningPlayer("Alice");
@@ -40,7 +40,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void M3_TopBarFollowsTheSavedTotalsAndTheShownCar()
+    public void TopBarFollowsTheSavedTotalsAndTheShownCar()
     {
         PlayerPrefs.SetInt("gems", 7);
         PlayerPrefs.SetInt("cash", 1234);
@@ -60,7 +60,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void M4_GarageShowsEachCarItsLockPricesArrowsTruckAndStats()
+    public void GarageShowsEachCarItsLockPricesArrowsTruckAndStats()
     {
         Garage();
         Assert.True(Active("store") && !Active("menu"));
@@ -96,7 +96,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void M5_BuyAPartWithGemsAndTheNotEnoughGemsPanel()
+    public void BuyAPartWithGemsAndTheNotEnoughGemsPanel()
     {
         PlayerPrefs.SetInt("gems", 6);
         Garage();
@@ -134,7 +134,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void M6_WithAllFourPartsTheCarUnlocksAndReportsItsAchievement()
+    public void WithAllFourPartsTheCarUnlocksAndReportsItsAchievement()
     {
         foreach (var part in new[] { "engin1", "turbo1", "tiers1" }) PlayerPrefs.SetInt(part, 2);
         Garage();
@@ -151,7 +151,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void M7_SteeringPartComesWithTheFirstVideoAndEveryVideoCounts()
+    public void SteeringPartComesWithTheFirstVideoAndEveryVideoCounts()
     {
         Garage();
         Do("click MenuManager.next_car", "click MenuManager.next_car", "click MenuManager.buy_confirm 4", "click MenuManager.buy_part", "wait 0.5");
@@ -168,7 +168,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void M8_UpgradesRaiseTheStatsForGemsOrOpenTheNotEnoughPanel()
+    public void UpgradesRaiseTheStatsForGemsOrOpenTheNotEnoughPanel()
     {
         PlayerPrefs.SetInt("gems", 7);
         Garage();
@@ -207,7 +207,7 @@ public class GarageTests : GameTest
             Do("click MenuManager.next_car", "wait 0.1");
             for (int part = 1; part <= 3; part++)
             {
-                if (car == 1 && part == 1) continue; // M5 buys this one
+                if (car == 1 && part == 1) continue; // the buy-a-part test buys this one
                 int price = prices[car - 1, part - 1];
                 string key = keys[part - 1] + car, where = "car " + car + " part " + part;
                 if (car < 7) Assert.True(Show(texts[part - 1]).Contains("text=\"" + price + "\""), where + ": " + Show(texts[part - 1]));

@@ -4,7 +4,7 @@ using Xunit;
 public class LoadingAndProfileTests : GameTest
 {
     [Fact]
-    public void L1_LoadingScreenTurnsEveryAdFlagOnAndOpensTheMenu()
+    public void LoadingScreenTurnsEveryAdFlagOnAndOpensTheMenu()
     {
         Do("wait 0.05");
         Assert.Equal("Loading", Engine.currentScene);
@@ -17,7 +17,7 @@ public class LoadingAndProfileTests : GameTest
     }
 
     [Fact]
-    public void M1_FirstRunProfileRefusesBadNamesThenSavesAndStartsTheTutorial()
+    public void FirstRunProfileRefusesBadNamesThenSavesAndStartsTheTutorial()
     {
         Do("wait 1");
         Assert.Contains("active=true", Show("profile_panel"));

@@ -16,7 +16,7 @@ public class MenuScreensTests : GameTest
     }
 
     [Fact]
-    public void M9_PaintIsSavedAndAppliedOnTheNextVisitAndInTheRace()
+    public void PaintIsSavedAndAppliedOnTheNextVisitAndInTheRace()
     {
         ReturningPlayer();
         Do("click MenuManager.store_panel", "wait 1", "click MenuManager.paint_car", "wait 1");
@@ -41,7 +41,7 @@ public class MenuScreensTests : GameTest
     }
 
     [Fact]
-    public void M10_ColourPickerAndUpgradeDrawerAlternateOpenAndClose()
+    public void ColourPickerAndUpgradeDrawerAlternateOpenAndClose()
     {
         ReturningPlayer();
         Do("click MenuManager.store_panel", "wait 1");
@@ -58,7 +58,7 @@ public class MenuScreensTests : GameTest
     }
 
     [Fact]
-    public void M11_LevelScreenShowsProgressAndMovesTheSelector()
+    public void LevelScreenShowsProgressAndMovesTheSelector()
     {
         PlayerPrefs.SetInt("levels", 3);
         PlayerPrefs.SetInt("currentLevelis", 3);
@@ -91,7 +91,7 @@ public class MenuScreensTests : GameTest
     }
 
     [Fact]
-    public void M12_ObjectiveShowsLapsAndCarNameAndClosesBack()
+    public void ObjectiveShowsLapsAndCarNameAndClosesBack()
     {
         ReturningPlayer();
         Do("click MenuManager.store_panel", "wait 1", "click MenuManager.Go", "wait 1",
@@ -107,7 +107,7 @@ public class MenuScreensTests : GameTest
     }
 
     [Fact]
-    public void M13_PlayLoadsTheRaceOfThatLevelAndCar()
+    public void PlayLoadsTheRaceOfThatLevelAndCar()
     {
         PlayerPrefs.SetInt("LockCar1", 0);
         ReturningPlayer();
@@ -125,7 +125,7 @@ public class MenuScreensTests : GameTest
     }
 
     [Fact]
-    public void M22_BackKeyOnTheMenuAsksToQuit_NoStays_YesEnds()
+    public void BackKeyOnTheMenuAsksToQuit_NoStays_YesEnds()
     {
         ReturningPlayer();
         Do("click inappCallingFunc.closePopups", "key Escape");
@@ -138,7 +138,7 @@ public class MenuScreensTests : GameTest
     }
 
     [Fact]
-    public void M23_GraphicsChoiceIsSavedAndKeptOnRestart()
+    public void GraphicsChoiceIsSavedAndKeptOnRestart()
     {
         ReturningPlayer();
         Do("click MenuManager.OnGraphicChange 2");
@@ -154,7 +154,7 @@ public class MenuScreensTests : GameTest
     }
 
     [Fact]
-    public void M24_UpgradeFromALostRaceOpensTheGarage_NextFromAWonRaceOpensTheLevels()
+    public void UpgradeFromALostRaceOpensTheGarage_NextFromAWonRaceOpensTheLevels()
     {
         ReturningPlayer();
         Race(2);
@@ -181,7 +181,7 @@ public class MenuScreensTests : GameTest
     static bool EffectsManagerOn { get { return lerpCamera.instance.Managers.transform.GetChild(3).gameObject.activeSelf; } }
 
     [Fact]
-    public void M25_SettingsSaveTheVolumesThatTheNextRacePlaysAt()
+    public void SettingsSaveTheVolumesThatTheNextRacePlaysAt()
     {
         ReturningPlayer();
         Do("click inappCallingFunc.closePopups", "click settings.setting_btn", "wait 1");
@@ -204,7 +204,7 @@ public class MenuScreensTests : GameTest
     }
 
     [Fact]
-    public void M26_ProfileReportOpensAndTheBackKeyClosesIt()
+    public void ProfileReportOpensAndTheBackKeyClosesIt()
     {
         ReturningPlayer();
         Do("click inappCallingFunc.closePopups", "click profile_report.profile_report_btn", "wait 1");

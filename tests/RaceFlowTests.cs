@@ -32,7 +32,7 @@ public class RaceFlowTests : GameTest
     void Laps(string car, int n) { for (int i = 0; i < n; i++) Do("lap " + car); }
 
     [Fact]
-    public void R9_RaceHudShowsPositionLapAndDriftPoints()
+    public void RaceHudShowsPositionLapAndDriftPoints()
     {
         Level2();
         Assert.Contains("texture=PosTextures0", Show("playerPos"));
@@ -49,7 +49,7 @@ public class RaceFlowTests : GameTest
     }
 
     [Fact]
-    public void R10_RivalsStopAfterTheirLastLapAndTheFinishCameraFollowsTheNext()
+    public void RivalsStopAfterTheirLastLapAndTheFinishCameraFollowsTheNext()
     {
         Level2();
         Laps("AiCar1", 3);
@@ -70,7 +70,7 @@ public class RaceFlowTests : GameTest
     }
 
     [Fact]
-    public void R11_PauseHalvesVolumesShowsTargetsAndNearlyStopsTime()
+    public void PauseHalvesVolumesShowsTargetsAndNearlyStopsTime()
     {
         PlayerPrefs.SetFloat("menuAudio", 0.8f);
         PlayerPrefs.SetFloat("menuMusic", 0.6f);
@@ -95,7 +95,7 @@ public class RaceFlowTests : GameTest
     }
 
     [Fact]
-    public void R12_HomeGrants1000CashOnlyTheFirstTimeAndPauseHomeLeaves()
+    public void HomeGrants1000CashOnlyTheFirstTimeAndPauseHomeLeaves()
     {
         Tutorial();
         Do("click tutorial.p1_off", "enter indicator", "click gameplayManager.Home", "wait 1");
@@ -111,7 +111,7 @@ public class RaceFlowTests : GameTest
     }
 
     [Fact]
-    public void R12_AfterALossOrAWinRetryReplaysTheSameLevelAndNextGoesOn()
+    public void AfterALossOrAWinRetryReplaysTheSameLevelAndNextGoesOn()
     {
         Level2();
         foreach (var car in new[] { "AiCar1", "AiCar2", "AiCar3", "" }) Laps(car, 3);
@@ -139,7 +139,7 @@ public class RaceFlowTests : GameTest
     }
 
     [Fact]
-    public void R13_CameraChangerCyclesThreePresets()
+    public void CameraChangerCyclesThreePresets()
     {
         Level2();
         foreach (var preset in new[] { "distance=19 height=14", "distance=17 height=9", "distance=25 height=20", "distance=19 height=14" })
@@ -150,7 +150,7 @@ public class RaceFlowTests : GameTest
     }
 
     [Fact]
-    public void R14_TutorialPromptsInOrderThenFinishingOpensLevel2()
+    public void TutorialPromptsInOrderThenFinishingOpensLevel2()
     {
         Tutorial();
         Assert.Contains("active=true", Show("panel1"));
@@ -183,7 +183,7 @@ public class RaceFlowTests : GameTest
     }
 
     [Fact]
-    public void R15_SoundsWheelsAndTheChosenCar()
+    public void SoundsWheelsAndTheChosenCar()
     {
         Level2(car2: true);
         Assert.Contains("active=true", Show("Umbra"));

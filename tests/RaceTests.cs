@@ -33,7 +33,7 @@ public class RaceTests : GameTest
     static float NoS { get { return GamePlayController.instance.NoS; } }
 
     [Fact]
-    public void R1_RaceStartsOnTheChosenLevelWithThePaintedUpgradedCar()
+    public void RaceStartsOnTheChosenLevelWithThePaintedUpgradedCar()
     {
         PlayerPrefs.SetInt("gems", 5);
         PlayerPrefs.SetInt("LockCar3", 0);
@@ -57,7 +57,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R2_SteeringButtonsSetTheInputAndTurnTheWheel()
+    public void SteeringButtonsSetTheInputAndTurnTheWheel()
     {
         Race(2);
         var wheel = Player.GetChild(0);
@@ -75,7 +75,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R3_BoostDrainsTheTankWithFlameAndSound()
+    public void BoostDrainsTheTankWithFlameAndSound()
     {
         Race(2);
         Do("hold NOS", "wait 1");
@@ -90,7 +90,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R4_CheckpointsCountInOrderAndRespawnTheCar()
+    public void CheckpointsCountInOrderAndRespawnTheCar()
     {
         Race(2);
         Do("enter 1", "enter 2", "enter 4");
@@ -109,7 +109,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R5_HurdlesTurnOrRespawnTheCarAndJumpsSlowTime()
+    public void HurdlesTurnOrRespawnTheCarAndJumpsSlowTime()
     {
         Race(2);
         var body = Player.GetComponent<Rigidbody>();
@@ -136,7 +136,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R6_LapsEndInFinishedAndTheCompletePanel()
+    public void LapsEndInFinishedAndTheCompletePanel()
     {
         Race(2);
         Do("lap");
@@ -159,7 +159,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R7_FirstPlacePaysGemsAndUnlocksTheNextLevel()
+    public void FirstPlacePaysGemsAndUnlocksTheNextLevel()
     {
         Race(2);
         Finish(2);
@@ -169,7 +169,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void R8_DriftPointsBecomeCrownsAndCash()
+    public void DriftPointsBecomeCrownsAndCash()
     {
         Race(2);
         Finish(2, drift: 1450);

@@ -22,7 +22,7 @@ public class ShopAndSpinnerTests : GameTest
     int Count(string text) { return Regex.Matches(Out.ToString(), Regex.Escape(text)).Count; }
 
     [Fact]
-    public void M14_SpinnerChargesOnceThenGrantsTheSectorOnClose()
+    public void SpinnerChargesOnceThenGrantsTheSectorOnClose()
     {
         PlayerPrefs.SetInt("cash", 2500);
         ReturningPlayer();
@@ -41,7 +41,7 @@ public class ShopAndSpinnerTests : GameTest
     }
 
     [Fact]
-    public void M15_SpinnerWithoutCashOffersTheShopOrAFreeSpinByVideo()
+    public void SpinnerWithoutCashOffersTheShopOrAFreeSpinByVideo()
     {
         PlayerPrefs.SetInt("spinnerRewaredVideoCounter", 2);
         ReturningPlayer();
@@ -65,7 +65,7 @@ public class ShopAndSpinnerTests : GameTest
     }
 
     [Fact]
-    public void M16_DailyRewardPromptOpensTheRewardPanel()
+    public void DailyRewardPromptOpensTheRewardPanel()
     {
         ReturningPlayer();
         Assert.Contains("active=false", Show("goDailyRewadPanel"));
@@ -79,7 +79,7 @@ public class ShopAndSpinnerTests : GameTest
     }
 
     [Fact]
-    public void M17_InAppShopScrollsToAndHighlightsEachSection()
+    public void InAppShopScrollsToAndHighlightsEachSection()
     {
         ReturningPlayer();
         Do("click MenuManager.coins_btn_topMenu", "wait 0.7");
@@ -102,7 +102,7 @@ public class ShopAndSpinnerTests : GameTest
     }
 
     [Fact]
-    public void M18_EveryPurchaseIsAnsweredUnpaidAndGrantsNothing()
+    public void EveryPurchaseIsAnsweredUnpaidAndGrantsNothing()
     {
         PlayerPrefs.SetInt("cash", 300);
         PlayerPrefs.SetInt("gems", 4);
@@ -119,7 +119,7 @@ public class ShopAndSpinnerTests : GameTest
     }
 
     [Fact]
-    public void M19_WatchingVideosAddsGemsAndCash()
+    public void WatchingVideosAddsGemsAndCash()
     {
         ReturningPlayer();
         Do("click inappCallingFunc.gemsWatch", "click inappCallingFunc.coinsWatch", "wait 0.1");
@@ -130,7 +130,7 @@ public class ShopAndSpinnerTests : GameTest
     }
 
     [Fact]
-    public void M20_OfferPopupShowsOnReturningToTheMenuAndCloses()
+    public void OfferPopupShowsOnReturningToTheMenuAndCloses()
     {
         ReturningPlayer();
         Assert.Contains("active=true", Show("popup3"));      // a returning player's start
@@ -145,7 +145,7 @@ public class ShopAndSpinnerTests : GameTest
     }
 
     [Fact]
-    public void M21_AchievementsLeaderboardAndPoints()
+    public void AchievementsLeaderboardAndPoints()
     {
         PlayerPrefs.SetInt("isSave", 1);
         Scenes.Boot();
