@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using MoreMountains.HighroadEngine;
-using RCC = MoreMountains.HighroadEngine.CarBehaviour;
 public class GamePlayController : MonoBehaviour
 {
     #region singelton
@@ -11,11 +10,11 @@ public class GamePlayController : MonoBehaviour
     #endregion
 
     public float turboBoost;
-    int i = 0;
+    int boosterPlaying = 0;
 
     public float mobileSteering;
 
-    public int a;
+    public int lastReleasedSide;
     /// <summary>
     /// NoS is a tank from 0 to 100. Holding boost drains 25 × 1.7 = 42.5 per second, so draining
     /// from 100 down to the 5 floor takes about 2.2 s.
@@ -31,7 +30,7 @@ public class GamePlayController : MonoBehaviour
 
     void Start()
     {
-        a = 0;
+        lastReleasedSide = 0;
         instance = this;
         mobileSteering = 0;
     }
@@ -49,8 +48,8 @@ public class GamePlayController : MonoBehaviour
     public void steeringleftup()
     {
         mobileSteering = 0;
-        // a records which side was released last: 1 for left, 2 for right.
-        a = 1;
+        // lastReleasedSide records which side was released last: 1 for left, 2 for right.
+        lastReleasedSide = 1;
     }
 
     public void steeringrightdown()
@@ -61,7 +60,7 @@ public class GamePlayController : MonoBehaviour
     public void steeringrightup()
     {
         mobileSteering = 0;
-        a = 2;
+        lastReleasedSide = 2;
     }
 
     void NOS()
@@ -75,12 +74,12 @@ public class GamePlayController : MonoBehaviour
                 if (NoS > 5f)
                 {
                     wrongDirection.instance.fx_nos_on();
-                    // The i flag makes booster.Play start once per press instead of restarting
-                    // every frame.
-                    if (i == 0)
+                    // The boosterPlaying flag makes booster.Play start once per press instead of
+                    // restarting every frame.
+                    if (boosterPlaying == 0)
                     {
                         gameplayManager.instance.booster.Play();
-                        i = 1;
+                        boosterPlaying = 1;
                     }
                     // Levels above 6 push almost twice as hard (3270 against 1670).
                     if (LevelSelection.instance.currentLevel > 6)
@@ -109,18 +108,18 @@ public class GamePlayController : MonoBehaviour
                 else
                 {
                     gameplayManager.instance.booster.Stop();
-                    i = 0;
+                    boosterPlaying = 0;
                     wrongDirection.instance.fx_nos_off();
                     // Holding boost with an empty tank behaves like releasing it, so the tank
                     // still recharges while drifting.
-                    if (NoS < 100 && NoSRegenerateTime > 0.02f && RCC.instance.Isdrifting)
+                    if (NoS < 100 && NoSRegenerateTime > 0.02f && CarBehaviour.instance.Isdrifting)
                     {
                         // Recharge adds 12.5 per second, and only while drifting. Refilling from 5
                         // to 100 takes 7.6 s of drifting.
-                        NoS += NoSConsumption / 1 * Time.deltaTime / 2;
+                        NoS += NoSConsumption * Time.deltaTime / 2;
                         // The fill rises 1/80 per NoS unit, so from 0.02 it reaches 1 at about NoS
                         // 83. Image clamps fillAmount to 1.
-                        GameObject.Find("NOSREDUCE").GetComponent<Image>().fillAmount += ((NoSConsumption / 1) * Time.deltaTime) / (2 * 80);
+                        GameObject.Find("NOSREDUCE").GetComponent<Image>().fillAmount += (NoSConsumption * Time.deltaTime) / (2 * 80);
                     }
                     NoSRegenerateTime += Time.deltaTime / 4;
                 }
@@ -128,13 +127,13 @@ public class GamePlayController : MonoBehaviour
             else
             {
                 gameplayManager.instance.booster.Stop();
-                i = 0;
+                boosterPlaying = 0;
                 wrongDirection.instance.fx_nos_off();
 
-                if (NoS < 100 && NoSRegenerateTime > 0.02f && RCC.instance.Isdrifting)
+                if (NoS < 100 && NoSRegenerateTime > 0.02f && CarBehaviour.instance.Isdrifting)
                 {
-                    NoS += NoSConsumption / 1 * Time.deltaTime / 2;
-                    GameObject.Find("NOSREDUCE").GetComponent<Image>().fillAmount += ((NoSConsumption / 1) * Time.deltaTime) / (2 * 80);
+                    NoS += NoSConsumption * Time.deltaTime / 2;
+                    GameObject.Find("NOSREDUCE").GetComponent<Image>().fillAmount += (NoSConsumption * Time.deltaTime) / (2 * 80);
                 }
                 NoSRegenerateTime += Time.deltaTime / 4;
             }

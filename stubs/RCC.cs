@@ -1,7 +1,6 @@
 // Stand-in for the Realistic Car Controller asset (car camera, touch controls, car controller):
 // only the members the game uses. No camera is rendered and no car is driven; the camera keeps
 // what it is told to follow, and the host sets a button's `pressing` while it holds that button.
-// Nothing here may be named RCC: GamePlayController uses RCC as an alias for CarBehaviour.
 using UnityEngine;
 
 public class RCC_Camera : MonoBehaviour
