@@ -43,7 +43,7 @@ public class MenuManager : MonoBehaviour
     public int brakeUpgrade_counter;
     public int angleUpgrade_counter;
     public int enginUpgrade_counter;
-    public int it;
+    public int graphicsQuality;
     public GameObject car_locked;
     public int total_stars;
     public int total_crowns;
@@ -150,8 +150,8 @@ public class MenuManager : MonoBehaviour
         Application.targetFrameRate = 70;
         // myGraphics reads 0 when unset. OnGraphicChange writes it back together with tab2, so
         // both keys agree after every launch. Values outside 0 to 2 write nothing.
-        it = PlayerPrefs.GetInt("myGraphics");
-        OnGraphicChange(it);
+        graphicsQuality = PlayerPrefs.GetInt("myGraphics");
+        OnGraphicChange(graphicsQuality);
     }
     void Start()
     {
@@ -191,9 +191,9 @@ public class MenuManager : MonoBehaviour
         instance = this;
         // GetInt on a missing LockCar key returns 0, so a car whose key was never written counts
         // as unlocked.
-        int a = PlayerPrefs.GetInt("car_counter_is");
+        int savedCar = PlayerPrefs.GetInt("car_counter_is");
 
-        if (PlayerPrefs.GetInt("LockCar" + a) == 0)
+        if (PlayerPrefs.GetInt("LockCar" + savedCar) == 0)
         {
             car_counter = PlayerPrefs.GetInt("car_counter_is");
         }
@@ -1561,8 +1561,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 6)
             {
-                int g = PlayerPrefs.GetInt("gems") - 6;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 6);
                 PlayerPrefs.SetInt("engin" + car_counter, 2);
                 GameObject.Find("Buy1").GetComponent<Button>().interactable = false;
                 buyFocus1.SetActive(true);
@@ -1581,8 +1580,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 7)
             {
-                int g = PlayerPrefs.GetInt("gems") - 7;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 7);
                 PlayerPrefs.SetInt("engin" + car_counter, 2);
                 GameObject.Find("Buy1").GetComponent<Button>().interactable = false;
                 buyFocus1.SetActive(true);
@@ -1599,8 +1597,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 9)
             {
-                int g = PlayerPrefs.GetInt("gems") - 9;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 9);
                 PlayerPrefs.SetInt("engin" + car_counter, 2);
                 GameObject.Find("Buy1").GetComponent<Button>().interactable = false;
                 buyFocus1.SetActive(true);
@@ -1617,8 +1614,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 13)
             {
-                int g = PlayerPrefs.GetInt("gems") - 13;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 13);
                 PlayerPrefs.SetInt("engin" + car_counter, 2);
                 GameObject.Find("Buy1").GetComponent<Button>().interactable = false;
                 buyFocus1.SetActive(true);
@@ -1635,8 +1631,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 16)
             {
-                int g = PlayerPrefs.GetInt("gems") - 16;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 16);
                 PlayerPrefs.SetInt("engin" + car_counter, 2);
                 GameObject.Find("Buy1").GetComponent<Button>().interactable = false;
                 buyFocus1.SetActive(true);
@@ -1653,8 +1648,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 20)
             {
-                int g = PlayerPrefs.GetInt("gems") - 20;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 20);
                 PlayerPrefs.SetInt("engin" + car_counter, 2);
                 GameObject.Find("Buy1").GetComponent<Button>().interactable = false;
                 buyFocus1.SetActive(true);
@@ -1673,8 +1667,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 25)
             {
-                int g = PlayerPrefs.GetInt("gems") - 25;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 25);
                 PlayerPrefs.SetInt("engin" + car_counter, 2);
                 GameObject.Find("Buy1").GetComponent<Button>().interactable = false;
                 buyFocus1.SetActive(true);
@@ -1701,8 +1694,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 4)
             {
-                int g = PlayerPrefs.GetInt("gems") - 4;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 4);
                 PlayerPrefs.SetInt("turbo" + car_counter, 2);
                 GameObject.Find("Buy2").GetComponent<Button>().interactable = false;
                 buyFocus2.SetActive(true);
@@ -1721,8 +1713,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 6)
             {
-                int g = PlayerPrefs.GetInt("gems") - 6;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 6);
                 PlayerPrefs.SetInt("turbo" + car_counter, 2);
                 GameObject.Find("Buy2").GetComponent<Button>().interactable = false;
                 buyFocus2.SetActive(true);
@@ -1740,8 +1731,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 9)
             {
-                int g = PlayerPrefs.GetInt("gems") - 9;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 9);
                 PlayerPrefs.SetInt("turbo" + car_counter, 2);
                 GameObject.Find("Buy2").GetComponent<Button>().interactable = false;
                 buyFocus2.SetActive(true);
@@ -1759,8 +1749,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 12)
             {
-                int g = PlayerPrefs.GetInt("gems") - 12;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 12);
                 PlayerPrefs.SetInt("turbo" + car_counter, 2);
                 GameObject.Find("Buy2").GetComponent<Button>().interactable = false;
                 buyFocus2.SetActive(true);
@@ -1778,8 +1767,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 17)
             {
-                int g = PlayerPrefs.GetInt("gems") - 17;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 17);
                 PlayerPrefs.SetInt("turbo" + car_counter, 2);
                 GameObject.Find("Buy2").GetComponent<Button>().interactable = false;
                 buyFocus2.SetActive(true);
@@ -1797,8 +1785,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 20)
             {
-                int g = PlayerPrefs.GetInt("gems") - 20;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 20);
                 PlayerPrefs.SetInt("turbo" + car_counter, 2);
                 GameObject.Find("Buy2").GetComponent<Button>().interactable = false;
                 buyFocus2.SetActive(true);
@@ -1816,8 +1803,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 20)
             {
-                int g = PlayerPrefs.GetInt("gems") - 20;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 20);
                 PlayerPrefs.SetInt("turbo" + car_counter, 2);
                 GameObject.Find("Buy2").GetComponent<Button>().interactable = false;
                 buyFocus2.SetActive(true);
@@ -1844,8 +1830,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 3)
             {
-                int g = PlayerPrefs.GetInt("gems") - 3;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 3);
                 PlayerPrefs.SetInt("tiers" + car_counter, 2);
                 GameObject.Find("Buy3").GetComponent<Button>().interactable = false;
                 buyFocus3.SetActive(true);
@@ -1861,8 +1846,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 6)
             {
-                int g = PlayerPrefs.GetInt("gems") - 6;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 6);
                 PlayerPrefs.SetInt("tiers" + car_counter, 2);
                 GameObject.Find("Buy3").GetComponent<Button>().interactable = false;
                 buyFocus3.SetActive(true);
@@ -1878,8 +1862,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 9)
             {
-                int g = PlayerPrefs.GetInt("gems") - 9;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 9);
                 PlayerPrefs.SetInt("tiers" + car_counter, 2);
                 GameObject.Find("Buy3").GetComponent<Button>().interactable = false;
                 buyFocus3.SetActive(true);
@@ -1895,8 +1878,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 12)
             {
-                int g = PlayerPrefs.GetInt("gems") - 12;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 12);
                 PlayerPrefs.SetInt("tiers" + car_counter, 2);
                 GameObject.Find("Buy3").GetComponent<Button>().interactable = false;
                 buyFocus3.SetActive(true);
@@ -1912,8 +1894,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 16)
             {
-                int g = PlayerPrefs.GetInt("gems") - 16;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 16);
                 PlayerPrefs.SetInt("tiers" + car_counter, 2);
                 GameObject.Find("Buy3").GetComponent<Button>().interactable = false;
                 buyFocus3.SetActive(true);
@@ -1929,8 +1910,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 20)
             {
-                int g = PlayerPrefs.GetInt("gems") - 20;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 20);
                 PlayerPrefs.SetInt("tiers" + car_counter, 2);
                 GameObject.Find("Buy3").GetComponent<Button>().interactable = false;
                 buyFocus3.SetActive(true);
@@ -1946,8 +1926,7 @@ public class MenuManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("gems") >= 27)
             {
-                int g = PlayerPrefs.GetInt("gems") - 27;
-                PlayerPrefs.SetInt("gems", g);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 27);
                 PlayerPrefs.SetInt("tiers" + car_counter, 2);
                 GameObject.Find("Buy3").GetComponent<Button>().interactable = false;
                 buyFocus3.SetActive(true);
@@ -2144,8 +2123,7 @@ public class MenuManager : MonoBehaviour
                 // shows the stat itself.
                 speed_up_slider.GetComponent<Slider>().value = speed_up_slider.GetComponent<Slider>().value + 1;
                 PlayerPrefs.SetFloat("speedupslider" + car_counter, speed_up_slider.GetComponent<Slider>().value);
-                int gems12 = PlayerPrefs.GetInt("gems") - 5;
-                PlayerPrefs.SetInt("gems", gems12);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 5);
             }
             else
             {
@@ -2171,8 +2149,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetFloat("MassUpgraded" + car_counter, cars.transform.GetChild(car_counter).gameObject.GetComponent<CarController>().Acceleration);
                 mass_up_slider.GetComponent<Slider>().value = mass_up_slider.GetComponent<Slider>().value + 1;
                 PlayerPrefs.SetFloat("massupslider" + car_counter, mass_up_slider.GetComponent<Slider>().value);
-                int gems34 = PlayerPrefs.GetInt("gems") - 3;
-                PlayerPrefs.SetInt("gems", gems34);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 3);
             }
             else
             {
@@ -2198,8 +2175,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetFloat("EnginUpgraded" + car_counter, cars.transform.GetChild(car_counter).gameObject.GetComponent<CarController>().SteeringSpeed);
                 engin_up_slider.GetComponent<Slider>().value = engin_up_slider.GetComponent<Slider>().value + 1;
                 PlayerPrefs.SetFloat("enginupslider" + car_counter, engin_up_slider.GetComponent<Slider>().value);
-                int gems23 = PlayerPrefs.GetInt("gems") - 2;
-                PlayerPrefs.SetInt("gems", gems23);
+                PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") - 2);
             }
 
             else
@@ -2212,9 +2188,9 @@ public class MenuManager : MonoBehaviour
 
 
     }
-    public void OnGraphicChange(int ita)
+    public void OnGraphicChange(int quality)
     {
-        switch (ita)
+        switch (quality)
         {
             case 0:
            PlayerPrefs.SetInt("myGraphics", 0);
