@@ -1002,53 +1002,53 @@ public class MenuManager : MonoBehaviour
         // not with gems. Car 7 has no branch here, so the texts keep whatever was last written.
         if (car_counter == 0)
         {
-            engin_price.text = (5).ToString();
-            turbo_price.text = (5).ToString();
-            tier_price.text = (4).ToString();
-            steering_price.text = (3).ToString();
+            engin_price.text = "5";
+            turbo_price.text = "5";
+            tier_price.text = "4";
+            steering_price.text = "3";
 
         }
         if (car_counter == 1)
         {
-            engin_price.text = (6).ToString();
-            turbo_price.text = (4).ToString();
-            tier_price.text = (3).ToString();
-            steering_price.text = (2).ToString();
+            engin_price.text = "6";
+            turbo_price.text = "4";
+            tier_price.text = "3";
+            steering_price.text = "2";
         }
         if (car_counter == 2)
         {
-            engin_price.text = (7).ToString();
-            turbo_price.text = (6).ToString();
-            tier_price.text = (6).ToString();
-            steering_price.text = (6).ToString();
+            engin_price.text = "7";
+            turbo_price.text = "6";
+            tier_price.text = "6";
+            steering_price.text = "6";
         }
         if (car_counter == 3)
         {
-            engin_price.text = (9).ToString();
-            turbo_price.text = (9).ToString();
-            tier_price.text = (9).ToString();
-            steering_price.text = (8).ToString();
+            engin_price.text = "9";
+            turbo_price.text = "9";
+            tier_price.text = "9";
+            steering_price.text = "8";
         }
         if (car_counter == 4)
         {
-            engin_price.text = (13).ToString();
-            turbo_price.text = (12).ToString();
-            tier_price.text = (12).ToString();
-            steering_price.text = (13).ToString();
+            engin_price.text = "13";
+            turbo_price.text = "12";
+            tier_price.text = "12";
+            steering_price.text = "13";
         }
         if (car_counter == 5)
         {
-            engin_price.text = (16).ToString();
-            turbo_price.text = (17).ToString();
-            tier_price.text = (16).ToString();
-            steering_price.text = (16).ToString();
+            engin_price.text = "16";
+            turbo_price.text = "17";
+            tier_price.text = "16";
+            steering_price.text = "16";
         }
         if (car_counter == 6)
         {
-            engin_price.text = (20).ToString();
-            turbo_price.text = (20).ToString();
-            tier_price.text = (20).ToString();
-            steering_price.text = (20).ToString();
+            engin_price.text = "20";
+            turbo_price.text = "20";
+            tier_price.text = "20";
+            steering_price.text = "20";
         }
 
 
@@ -2476,7 +2476,7 @@ public class MenuManager : MonoBehaviour
         // and 9, 20 and 34 crowns. With 30 stars the three star texts read 13, 26 and 30.
         if (total_stars >= 13)
         {
-            GameObject.Find("stage1StarsText").GetComponent<Text>().text = 13.ToString();
+            GameObject.Find("stage1StarsText").GetComponent<Text>().text = "13";
         }
         else
         {
@@ -2485,7 +2485,7 @@ public class MenuManager : MonoBehaviour
 
         if (total_stars >= 26)
         {
-            GameObject.Find("stage2StarsText").GetComponent<Text>().text = 26.ToString();
+            GameObject.Find("stage2StarsText").GetComponent<Text>().text = "26";
         }
         else
         {
@@ -2494,7 +2494,7 @@ public class MenuManager : MonoBehaviour
 
         if (total_stars >= 40)
         {
-            GameObject.Find("stage3StarsText").GetComponent<Text>().text = 40.ToString();
+            GameObject.Find("stage3StarsText").GetComponent<Text>().text = "40";
         }
         else
         {
@@ -2505,7 +2505,7 @@ public class MenuManager : MonoBehaviour
 
         if (total_crowns >= 9)
         {
-            GameObject.Find("stage1CrownText").GetComponent<Text>().text = 9.ToString();
+            GameObject.Find("stage1CrownText").GetComponent<Text>().text = "9";
         }
         else
         {
@@ -2514,7 +2514,7 @@ public class MenuManager : MonoBehaviour
 
         if (total_crowns >= 20)
         {
-            GameObject.Find("stage2CrownText").GetComponent<Text>().text = 20.ToString();
+            GameObject.Find("stage2CrownText").GetComponent<Text>().text = "20";
         }
         else
         {
@@ -2523,7 +2523,7 @@ public class MenuManager : MonoBehaviour
 
         if (total_crowns >= 34)
         {
-            GameObject.Find("stage3CrownText").GetComponent<Text>().text = 34.ToString();
+            GameObject.Find("stage3CrownText").GetComponent<Text>().text = "34";
         }
         else
         {

@@ -590,18 +590,18 @@ public class gameplayManager : MonoBehaviour
             if (wrongDirection.instance.pos == 1)
             {
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 5);
-                gemsOnComplete.text = (5).ToString();
+                gemsOnComplete.text = "5";
             }
             else if (wrongDirection.instance.pos == 2)
             {
 
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 3);
-                gemsOnComplete.text = (3).ToString();
+                gemsOnComplete.text = "3";
             }
             else if (wrongDirection.instance.pos == 3)
             {
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 2);
-                gemsOnComplete.text = (2).ToString();
+                gemsOnComplete.text = "2";
             }
         }
         else if (Levels[4].activeSelf || Levels[5].activeSelf || Levels[6].activeSelf || Levels[7].activeSelf || Levels[8].activeSelf)
@@ -609,18 +609,18 @@ public class gameplayManager : MonoBehaviour
             if (wrongDirection.instance.pos == 1)
             {
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 7);
-                gemsOnComplete.text = (7).ToString();
+                gemsOnComplete.text = "7";
             }
             else if (wrongDirection.instance.pos == 2)
             {
 
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 6);
-                gemsOnComplete.text = (6).ToString();
+                gemsOnComplete.text = "6";
             }
             else if (wrongDirection.instance.pos == 3)
             {
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 4);
-                gemsOnComplete.text = (4).ToString();
+                gemsOnComplete.text = "4";
             }
         }
         else if (Levels[9].activeSelf || Levels[10].activeSelf || Levels[11].activeSelf || Levels[12].activeSelf)
@@ -628,18 +628,18 @@ public class gameplayManager : MonoBehaviour
             if (wrongDirection.instance.pos == 1)
             {
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 9);
-                gemsOnComplete.text = (9).ToString();
+                gemsOnComplete.text = "9";
             }
             else if (wrongDirection.instance.pos == 2)
             {
 
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 7);
-                gemsOnComplete.text = (7).ToString();
+                gemsOnComplete.text = "7";
             }
             else if (wrongDirection.instance.pos == 3)
             {
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 5);
-                gemsOnComplete.text = (5).ToString();
+                gemsOnComplete.text = "5";
             }
         }
         else if (Levels[13].activeSelf || Levels[14].activeSelf || Levels[15].activeSelf || Levels[16].activeSelf)
@@ -647,18 +647,18 @@ public class gameplayManager : MonoBehaviour
             if (wrongDirection.instance.pos == 1)
             {
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 12);
-                gemsOnComplete.text = (12).ToString();
+                gemsOnComplete.text = "12";
             }
             else if (wrongDirection.instance.pos == 2)
             {
 
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 9);
-                gemsOnComplete.text = (9).ToString();
+                gemsOnComplete.text = "9";
             }
             else if (wrongDirection.instance.pos == 3)
             {
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 6);
-                gemsOnComplete.text = (6).ToString();
+                gemsOnComplete.text = "6";
             }
         }
         else if (Levels[17].activeSelf || Levels[18].activeSelf || Levels[19].activeSelf || Levels[20].activeSelf)
@@ -666,18 +666,18 @@ public class gameplayManager : MonoBehaviour
             if (wrongDirection.instance.pos == 1)
             {
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 18);
-                gemsOnComplete.text = (18).ToString();
+                gemsOnComplete.text = "18";
             }
             else if (wrongDirection.instance.pos == 2)
             {
 
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 15);
-                gemsOnComplete.text = (15).ToString();
+                gemsOnComplete.text = "15";
             }
             else if (wrongDirection.instance.pos == 3)
             {
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 10);
-                gemsOnComplete.text = (10).ToString();
+                gemsOnComplete.text = "10";
             }
         }
 
@@ -917,9 +917,9 @@ public class gameplayManager : MonoBehaviour
             else
             {
                 PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 100);
-                instance.cashOnComplete.text = (100).ToString();
+                instance.cashOnComplete.text = "100";
                 PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + 1);
-                gemsOnComplete.text = (1).ToString();
+                gemsOnComplete.text = "1";
                 Invoke("upgradePanel", 10f);
             }
 
