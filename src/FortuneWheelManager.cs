@@ -121,45 +121,45 @@ public class FortuneWheelManager : MonoBehaviour
         {
             case 0:
                 break;
-            case -(336):
+            case -336:
                 break;
-            case -(312):
+            case -312:
                 RewardGems(10);
                 break;
-            case -(288):
+            case -288:
                 RewardCoins(750);
                 StartCoroutine(HideCoinsDelta());
                 break;
-            case -(264):
+            case -264:
                 break;
-            case -(240):
+            case -240:
                 RewardGems(3);
                 break;
-            case -(216):
+            case -216:
                 break;
-            case -(192):
+            case -192:
                 RewardCoins(1000);
                 StartCoroutine(HideCoinsDelta());
                 break;
-            case -(168):
+            case -168:
                 RewardGems(5);
                 break;
-            case -(144):
+            case -144:
                 RewardCoins(550);
                 StartCoroutine(HideCoinsDelta());
                 break;
-            case -(120):
+            case -120:
                 break;
-            case -(96):
+            case -96:
                 RewardGems(2);
                 break;
-            case -(72):
+            case -72:
                 break;
-            case -(48):
+            case -48:
                 RewardCoins(2000);
                 StartCoroutine(HideCoinsDelta());
                 break;
-            case -(24):
+            case -24:
                 RewardCoins(250);
                 StartCoroutine(HideCoinsDelta());
                 break;
@@ -284,13 +284,13 @@ public int TurnCost=1000;
                 winPanelImage.GetComponent<Image>().sprite = winpanelSprites[0];
                 winningText.text = "CONGRATULATION! YOU GOT ENGINE";
                 break;
-            case -(336):
+            case -336:
                 emptyAudio.Play();
                 winAudio.clip = audioWinning[3];
                 winCarpartName.text = string.Empty;
                 Empty();
                 break;
-            case -(312):
+            case -312:
                 dimondMove = true;
                 winCarpartName.text = string.Empty;
                 ShowWinPanel();
@@ -298,7 +298,7 @@ public int TurnCost=1000;
                 winPanelImage.GetComponent<Image>().sprite = winpanelSprites[4];
                 winningText.text = "CONGRATULATION! YOU GOT 10 GEM";
                 break;
-            case -(288):
+            case -288:
                 coinMove = true;
                 winCarpartName.text = string.Empty;
                 winAudio.clip = audioWinning[1];
@@ -307,7 +307,7 @@ public int TurnCost=1000;
                 winningText.text = "CONGRATULATION! YOU GOT 750 COINS";
 
                 break;
-            case -(264):
+            case -264:
                 winCarpartName.text = GameObject.Find("turbo").GetComponent<Text>().text;
                 carsTurboFunc();
                 ShowWinPanel();
@@ -315,7 +315,7 @@ public int TurnCost=1000;
                 winPanelImage.GetComponent<Image>().sprite = winpanelSprites[1];
                 winningText.text = "CONGRATULATION! YOU GOT TURBO";
                 break;
-            case -(240):
+            case -240:
                 dimondMove = true;
                 winCarpartName.text = string.Empty;
                 ShowWinPanel();
@@ -324,13 +324,13 @@ public int TurnCost=1000;
                 winningText.text = "CONGRATULATION! YOU GOT 3 GEMS";
 
                 break;
-            case -(216):
+            case -216:
                 emptyAudio.Play();
                 winAudio.clip = audioWinning[3];
                 winCarpartName.text = string.Empty;
                 Empty();
                 break;
-            case -(192):
+            case -192:
 
                 coinMove = true;
                 winCarpartName.text = string.Empty;
@@ -339,7 +339,7 @@ public int TurnCost=1000;
                 winPanelImage.GetComponent<Image>().sprite = winpanelSprites[5];
                 winningText.text = "CONGRATULATION! YOU GOT 1000 COINS";
                 break;
-            case -(168):
+            case -168:
                 dimondMove = true;
                 winCarpartName.text = string.Empty;
                 ShowWinPanel();
@@ -348,7 +348,7 @@ public int TurnCost=1000;
                 winningText.text = "CONGRATULATION! YOU GOT 5 GEMS";
 
                 break;
-            case -(144):
+            case -144:
                 coinMove = true;
                 winCarpartName.text = string.Empty;
                 ShowWinPanel();
@@ -356,13 +356,13 @@ public int TurnCost=1000;
                 winPanelImage.GetComponent<Image>().sprite = winpanelSprites[5];
                 winningText.text = "CONGRATULATION! YOU GOT 550 COINS";
                 break;
-            case -(120):
+            case -120:
                 emptyAudio.Play();
                 winAudio.clip = audioWinning[3];
                 winCarpartName.text = string.Empty;
                 Empty();
                 break;
-            case -(96):
+            case -96:
                 dimondMove = true;
                 winCarpartName.text = string.Empty;
                 ShowWinPanel();
@@ -371,7 +371,7 @@ public int TurnCost=1000;
                 winningText.text = "CONGRATULATION! YOU GOT 2 GEM";
 
                 break;
-            case -(72):
+            case -72:
                 winCarpartName.text = GameObject.Find("tiers").GetComponent<Text>().text;
                 carsTiersFuc();
                 ShowWinPanel();
@@ -379,7 +379,7 @@ public int TurnCost=1000;
                 winPanelImage.GetComponent<Image>().sprite = winpanelSprites[3];
                 winningText.text = "CONGRATULATION! YOU GOT TIERS";
                 break;
-            case -(48):
+            case -48:
                 coinMove = true;
                 winCarpartName.text = string.Empty;
                 ShowWinPanel();
@@ -387,7 +387,7 @@ public int TurnCost=1000;
                 winPanelImage.GetComponent<Image>().sprite = winpanelSprites[5];
                 winningText.text = "CONGRATULATION! YOU GOT 2000 COINS";
                 break;
-            case -(24):
+            case -24:
                 coinMove = true;
                 winCarpartName.text = string.Empty;
                 ShowWinPanel();
@@ -722,7 +722,7 @@ public int TurnCost=1000;
         while (elapsedTime < 1f)
         {
             // Mathf.Lerp clamps its t, so a long last frame cannot overshoot CurrentCoinsAmount.
-            CurrentCoinsText.text = Mathf.Floor(Mathf.Lerp(PreviousCoinsAmount, CurrentCoinsAmount, elapsedTime / 1f)).ToString();
+            CurrentCoinsText.text = Mathf.Floor(Mathf.Lerp(PreviousCoinsAmount, CurrentCoinsAmount, elapsedTime)).ToString();
             elapsedTime += Time.deltaTime;
             yield return new WaitForEndOfFrame();
         }
