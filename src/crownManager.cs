@@ -23,30 +23,31 @@ public class crownManager : MonoBehaviour
     public GameObject[] c_filled;
 
     /// <summary>
-    /// i is the crown count (1-3) picked by the last evaluation. j and k are one-shot guards that
-    /// are reset only in Start, so each fires at most once per scene load.
+    /// crownCount is the crown count (1-3) picked by the last evaluation. experienceSaved and
+    /// rewardGiven are one-shot guards that are reset only in Start, so each fires at most once per
+    /// scene load.
     /// </summary>
-    int i, j = 0, k = 0;
+    int crownCount, experienceSaved = 0, rewardGiven = 0;
 
     public bool crown_Anim;
 
     void Start()
     {
         instance = this;
-        k = 0;
-        j = 0;
+        rewardGiven = 0;
+        experienceSaved = 0;
         drift_counter = 0;
     }
 
 
     void Update()
     {
-        // Update polls every frame, so k stops the reward from being granted again on every frame
-        // the panel stays visible.
-        if (gameplayManager.instance.completePanel1.activeSelf && k == 0)
+        // Update polls every frame, so rewardGiven stops the reward from being granted again on every
+        // frame the panel stays visible.
+        if (gameplayManager.instance.completePanel1.activeSelf && rewardGiven == 0)
         {
             cowns_system();
-            k = 1;
+            rewardGiven = 1;
         }
     }
 
@@ -60,12 +61,12 @@ public class crownManager : MonoBehaviour
         if (gameplayManager.instance.completePanel1.activeSelf)
         {
             gameplayManager.instance.show_driftPoints.text = CarBehaviour.instance.drift_points.ToString();
-            // j keeps drifting_experience from growing again if cowns_system is called a second
-            // time.
-            if (j == 0)
+            // experienceSaved keeps drifting_experience from growing again if cowns_system is called a
+            // second time.
+            if (experienceSaved == 0)
             {
                 PlayerPrefs.SetInt("drifting_experience", PlayerPrefs.GetInt("drifting_experience") + CarBehaviour.instance.drift_points);
-                j = 1;
+                experienceSaved = 1;
             }
 
             // The tiers are Levels[1-3], [4-8], [9-12], [13-16] and [17-20]. Thresholds are
@@ -76,21 +77,21 @@ public class crownManager : MonoBehaviour
             {
                 if (CarBehaviour.instance.drift_points >= 1600)
                 {
-                    i = 3;
+                    crownCount = 3;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 400);
                     gameplayManager.instance.cashOnComplete.text = "400";
                     StartCoroutine(ThreeCrowns());
                 }
                 else if (CarBehaviour.instance.drift_points >= 1400)
                 {
-                    i = 2;
+                    crownCount = 2;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 300);
                     gameplayManager.instance.cashOnComplete.text = "300";
                     StartCoroutine(TwoCrowns());
                 }
                 else if (CarBehaviour.instance.drift_points >= 1300)
                 {
-                    i = 1;
+                    crownCount = 1;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 200);
                     gameplayManager.instance.cashOnComplete.text = "200";
                     StartCoroutine(OneCrown());
@@ -108,21 +109,21 @@ public class crownManager : MonoBehaviour
             {
                 if (CarBehaviour.instance.drift_points >= 1800)
                 {
-                    i = 3;
+                    crownCount = 3;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 700);
                     gameplayManager.instance.cashOnComplete.text = "700";
                     StartCoroutine(ThreeCrowns());
                 }
                 else if (CarBehaviour.instance.drift_points >= 1600)
                 {
-                    i = 2;
+                    crownCount = 2;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 600);
                     gameplayManager.instance.cashOnComplete.text = "600";
                     StartCoroutine(TwoCrowns());
                 }
                 else if (CarBehaviour.instance.drift_points >= 1400)
                 {
-                    i = 1;
+                    crownCount = 1;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 400);
                     gameplayManager.instance.cashOnComplete.text = "400";
                     StartCoroutine(OneCrown());
@@ -139,21 +140,21 @@ public class crownManager : MonoBehaviour
             {
                 if (CarBehaviour.instance.drift_points >= 1900)
                 {
-                    i = 3;
+                    crownCount = 3;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 900);
                     gameplayManager.instance.cashOnComplete.text = "900";
                     StartCoroutine(ThreeCrowns());
                 }
                 else if (CarBehaviour.instance.drift_points >= 1700)
                 {
-                    i = 2;
+                    crownCount = 2;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 700);
                     gameplayManager.instance.cashOnComplete.text = "700";
                     StartCoroutine(TwoCrowns());
                 }
                 else if (CarBehaviour.instance.drift_points >= 1600)
                 {
-                    i = 1;
+                    crownCount = 1;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 500);
                     gameplayManager.instance.cashOnComplete.text = "500";
                     StartCoroutine(OneCrown());
@@ -170,21 +171,21 @@ public class crownManager : MonoBehaviour
             {
                 if (CarBehaviour.instance.drift_points >= 1600)
                 {
-                    i = 3;
+                    crownCount = 3;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 1200);
                     gameplayManager.instance.cashOnComplete.text = "1200";
                     StartCoroutine(ThreeCrowns());
                 }
                 else if (CarBehaviour.instance.drift_points >= 1400)
                 {
-                    i = 2;
+                    crownCount = 2;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 900);
                     gameplayManager.instance.cashOnComplete.text = "900";
                     StartCoroutine(TwoCrowns());
                 }
                 else if (CarBehaviour.instance.drift_points >= 1200)
                 {
-                    i = 1;
+                    crownCount = 1;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 600);
                     gameplayManager.instance.cashOnComplete.text = "600";
                     StartCoroutine(OneCrown());
@@ -202,21 +203,21 @@ public class crownManager : MonoBehaviour
 
                 if (CarBehaviour.instance.drift_points >= 2400)
                 {
-                    i = 3;
+                    crownCount = 3;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 1800);
                     gameplayManager.instance.cashOnComplete.text = "1800";
                     StartCoroutine(ThreeCrowns());
                 }
                 else if (CarBehaviour.instance.drift_points >= 1900)
                 {
-                    i = 2;
+                    crownCount = 2;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 1500);
                     gameplayManager.instance.cashOnComplete.text = "1500";
                     StartCoroutine(TwoCrowns());
                 }
                 else if (CarBehaviour.instance.drift_points >= 1800)
                 {
-                    i = 1;
+                    crownCount = 1;
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") + 1000);
                     gameplayManager.instance.cashOnComplete.text = "1000";
                     StartCoroutine(OneCrown());
@@ -228,47 +229,47 @@ public class crownManager : MonoBehaviour
                     StartCoroutine(ZeroCrown());
                 }
             }
-            // This must run after the branches above, because it reads the i they just set.
+            // This must run after the branches above, because it reads the crownCount they set.
             instance.crowns_pref_save();
         }
     }
 
     /// <summary>
-    /// Levels[o-1] is stored under key "C_level"+o. For example, Levels[1] saves to C_level2 and
-    /// Levels[20] saves to C_level21.
+    /// Levels[level-1] is stored under key "C_level"+level. For example, Levels[1] saves to C_level2
+    /// and Levels[20] saves to C_level21.
     /// </summary>
     public void crowns_pref_save()
     {
-        for (int o = 2; o <= 21; o++)
+        for (int level = 2; level <= 21; level++)
         {
-            if (gameplayManager.instance.Levels[o - 1].activeSelf)
+            if (gameplayManager.instance.Levels[level - 1].activeSelf)
             {
-                print("crownssss out the pref save: " + PlayerPrefs.GetInt("C_level" + o) + "  i's value is: " + i);
+                print("crownssss out the pref save: " + PlayerPrefs.GetInt("C_level" + level) + "  i's value is: " + crownCount);
                 crown_Anim = true;
-                // Any i outside 1-3 is saved as 0 crowns.
-                int s;
-                if (i == 1)
+                // Any crownCount outside 1-3 is saved as 0 crowns.
+                int crownsToSave;
+                if (crownCount == 1)
                 {
-                    s = 1;
+                    crownsToSave = 1;
                 }
-                else if (i == 2)
+                else if (crownCount == 2)
                 {
-                    s = 2;
+                    crownsToSave = 2;
                 }
-                else if (i == 3)
+                else if (crownCount == 3)
                 {
-                    s = 3;
+                    crownsToSave = 3;
                 }
                 else
                 {
-                    s = 0;
+                    crownsToSave = 0;
                 }
                 // A missing key reads as 0, so the first completion always writes. After that only
                 // an equal or higher count is written, keeping the best result.
-                if (s >= PlayerPrefs.GetInt("C_level" + o))
+                if (crownsToSave >= PlayerPrefs.GetInt("C_level" + level))
                 {
-                    print("crownssss in the pref save: " + PlayerPrefs.GetInt("C_level" + o) + "  i's value is: " + i);
-                    PlayerPrefs.SetInt("C_level" + o, s);
+                    print("crownssss in the pref save: " + PlayerPrefs.GetInt("C_level" + level) + "  i's value is: " + crownCount);
+                    PlayerPrefs.SetInt("C_level" + level, crownsToSave);
                 }
             }
         }

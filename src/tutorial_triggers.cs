@@ -17,7 +17,7 @@ public class tutorial_triggers : MonoBehaviour {
     /// trigger 5. Exits from any other trigger are ignored, so checkpoints passed out of order do
     /// nothing.
     /// </summary>
-    int j = 0;
+    int stage = 0;
 
     private void Start() {
         instance = this;
@@ -27,7 +27,7 @@ public class tutorial_triggers : MonoBehaviour {
     /// Runs when the car leaves a trigger collider. The tag is read from the other collider.
     /// </summary>
     private void OnTriggerExit(Collider col) {
-        if (col.gameObject.tag == "tutorialTrigger1" && j == 0) {
+        if (col.gameObject.tag == "tutorialTrigger1" && stage == 0) {
             print("right triggggerrrrr");
             // Raising a flag makes Update drop time scale to 0.04 until the matching tutorial
             // button clears it.
@@ -49,9 +49,9 @@ public class tutorial_triggers : MonoBehaviour {
             GameObject.Find("NOS1").GetComponent<Button>().interactable = false;
             GameObject.Find("CamChanger").GetComponent<Button>().interactable = false;
             GameObject.Find("Respawn").GetComponent<Button>().interactable = false;
-            j = 1;
+            stage = 1;
         }
-        if (col.gameObject.tag == "tutorialTrigger2" && j == 1) {
+        if (col.gameObject.tag == "tutorialTrigger2" && stage == 1) {
             GameObject.Find("ArrowLeft").GetComponent<Animator>().enabled = true;
             tutorial.instance.leftFocus.SetActive(true);
             GameObject.Find("ArrowLeft").GetComponent<Image>().color = new Color(0.3372549f, 0.8352941f, 1f, 1f);
@@ -69,9 +69,9 @@ public class tutorial_triggers : MonoBehaviour {
             GameObject.Find("NOS1").GetComponent<Button>().interactable = false;
             GameObject.Find("CamChanger").GetComponent<Button>().interactable = false;
             GameObject.Find("Respawn").GetComponent<Button>().interactable = false;
-            j = 2;
+            stage = 2;
         }
-        if (col.gameObject.tag == "tutorialTrigger3" && j == 2) {
+        if (col.gameObject.tag == "tutorialTrigger3" && stage == 2) {
             GameObject.Find("NOS").GetComponent<Animator>().enabled = true;
             GameObject.Find("NOS1").GetComponent<Animator>().enabled = true;
             tutorial.instance.boosterFocus.SetActive(true);
@@ -88,9 +88,9 @@ public class tutorial_triggers : MonoBehaviour {
             GameObject.Find("ArrowLeft").GetComponent<Button>().interactable = false;
             GameObject.Find("CamChanger").GetComponent<Button>().interactable = false;
             GameObject.Find("Respawn").GetComponent<Button>().interactable = false;
-            j = 3;
+            stage = 3;
         }
-        if (col.gameObject.tag == "tutorialTrigger4" && j == 3) {
+        if (col.gameObject.tag == "tutorialTrigger4" && stage == 3) {
             GameObject.Find("CamChanger").GetComponent<Animator>().enabled = true;
             tutorial.instance.camFocus.SetActive(true);
             GameObject.Find("CamChanger").GetComponent<Image>().color = new Color(0.3372549f, 0.8352941f, 1f, 1f);
@@ -108,9 +108,9 @@ public class tutorial_triggers : MonoBehaviour {
             GameObject.Find("Respawn").GetComponent<Button>().interactable = false;
             GameObject.Find("NOS").GetComponent<Button>().interactable = false;
             GameObject.Find("NOS1").GetComponent<Button>().interactable = false;
-            j = 4;
+            stage = 4;
         }
-        if (col.gameObject.tag == "tutorialTrigger5" && j == 4) {
+        if (col.gameObject.tag == "tutorialTrigger5" && stage == 4) {
             GameObject.Find("Respawn").GetComponent<Animator>().enabled = true;
             // Trigger 5 is destroyed so it cannot fire again.
             Destroy(col.gameObject);
@@ -132,7 +132,7 @@ public class tutorial_triggers : MonoBehaviour {
             GameObject.Find("NOS").GetComponent<Button>().interactable = false;
             GameObject.Find("NOS1").GetComponent<Button>().interactable = false;
             // Back to 0, so leaving tutorialTrigger1 again restarts the sequence.
-            j = 0;
+            stage = 0;
         }
     }
 
