@@ -14,13 +14,13 @@ public class wrongDirection : MonoBehaviour {
 	private lap_script lap_scriptObject;
 	public Text wrongDirectionText;
    bool resetCar;
-    public int b;
+    public int lastCheckpoint;
     public GameObject jumpCamera;
-    public string a;
+    public string lastCheckpointName;
     public GameObject[] checkpoints;
-	int backk;
+	int backCount;
 	int Temp_counter;
-    int wait;
+    int hurdleContactSteps;
 
     public int pos;
    bool isstay;
@@ -101,7 +101,7 @@ void Start ()
                 // wrong direction instead of advancing.
                 col.gameObject.tag = "back";
                 wrongDirectionText.text = " ";
-                backk = 0;
+                backCount = 0;
             }
 
             else
@@ -115,11 +115,11 @@ void Start ()
         // respawn resets the count.
         else if (col.gameObject.tag == "back")
         {
-            backk++;
-            print("backkkkkkkkk : " + backk);
-            if (backk == 30)
+            backCount++;
+            print("backkkkkkkkk : " + backCount);
+            if (backCount == 30)
             {
-                backk = 0;
+                backCount = 0;
                 wrongDirectionText.text = "Wrong Direction";
                 Invoke("respawnCarPostion", 1f);
             }
@@ -361,12 +361,12 @@ void Start ()
                   }
                   else
                   {
-                      wait++;
+                      hurdleContactSteps++;
                       isstay = true;
-                      if (wait > 50)
+                      if (hurdleContactSteps > 50)
                       {
                           Invoke("respawnCarPostion", 0.1f);
-                          wait = 0;
+                          hurdleContactSteps = 0;
                       }
                   }
               }
@@ -391,23 +391,23 @@ void Start ()
 		{
             // Leaving the hurdle clears the stuck count, so only continuous contact leads to a
             // respawn.
-            wait = 0;
+            hurdleContactSteps = 0;
             isstay = false;
 		}
 	}
 
 	public void resetCarPostion()
 	{
-		b = positionObject.positionn;
-		a = b.ToString ();
-		transform.position = GameObject.Find (a).transform.GetChild (3).position;
+		lastCheckpoint = positionObject.positionn;
+		lastCheckpointName = lastCheckpoint.ToString ();
+		transform.position = GameObject.Find (lastCheckpointName).transform.GetChild (3).position;
         transform.rotation = positionObject.closest.gameObject.GetComponent("position_sensor").transform.rotation;
     }
 
 	public void respawnCarPostion()
 	{
         Invoke("emojiesOff", 4f);
-        backk = 0;
+        backCount = 0;
         wrongDirectionText.text = " ";
         // When the counter is from 1 to the checkpoint count, the car returns to the last
         // checkpoint passed; for example, 5 gives checkpoints[4]. A counter of 0 uses the first
