@@ -13,7 +13,7 @@ public class Userprofiler : MonoBehaviour
     public Text nameText;
     public Text messageText;
     public Text placeholder;
-    string name;
+    string userName;
     public GameObject profile_panel;
     public GameObject[] avatars;
     public Sprite[] sprites;
@@ -76,32 +76,32 @@ public class Userprofiler : MonoBehaviour
         }
     }
     public void saveButton(){
-        name = nameText.text;
-        if (name == string.Empty && placeholder.text.ToString()=="Enter text...") {
+        userName = nameText.text;
+        if (userName == string.Empty && placeholder.text=="Enter text...") {
             messageText.text = "Filed is Empty Enter your Name";
             GameObject.Find("InputField").gameObject.GetComponent<Image>().color = new Color(1f,0.4f,0.4f,1f);
         }
-        else if(name.Length<3 && placeholder.text.ToString() != PlayerPrefs.GetString("username")) {
+        else if(userName.Length<3 && placeholder.text != PlayerPrefs.GetString("username")) {
             messageText.text = "Name should between 3 to 7 words";
             GameObject.Find("InputField").gameObject.GetComponent<Image>().color = new Color(1f,0.4f,0.4f,1f);
         }
-        else if(name.Length>7){
+        else if(userName.Length>7){
             messageText.text = "Name should between 3 to 7 words";
             GameObject.Find("InputField").gameObject.GetComponent<Image>().color = new Color(1f,0.4f,0.4f,1f);
         }
-        else if (placeholder.text.ToString() != "Enter text..." && name==string.Empty) {
+        else if (placeholder.text != "Enter text..." && userName==string.Empty) {
             print("hereeee");
             profile_panel.SetActive(false);
             PlayerPrefs.SetInt("isSave", 1);
-            PlayerPrefs.SetString("username", placeholder.text.ToString());
+            PlayerPrefs.SetString("username", placeholder.text);
         }
-        else if(name.Length<3){
+        else if(userName.Length<3){
             messageText.text="Name is Too Short";
             GameObject.Find("InputField").gameObject.GetComponent<Image>().color = new Color(1f,0.4f,0.4f,1f);
         }
         else{
             GameObject.Find("InputField").gameObject.GetComponent<Image>().color = Color.white;
-            PlayerPrefs.SetString("username",name);
+            PlayerPrefs.SetString("username",userName);
             print("Check 1:" + PlayerPrefs.GetInt("isSave"));
                // Only a save made before any profile exists sets level 1 and starts it. Later
                // saves just close the panel.
