@@ -436,19 +436,19 @@ public class MenuManager : MonoBehaviour
     {
         for (int i = 1; i <= 21; i++)
         {
-            if (PlayerPrefs.GetInt("S_level" + (i)) == 1)
+            if (PlayerPrefs.GetInt("S_level" + i) == 1)
             {
                 // levels child 0, then 0, then 0 holds one button per level in level order, so
                 // level i is child i - 1.
                 levels.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(i - 1).transform.GetChild(0).GetComponent<Image>().color = Color.white;
 
             }
-            else if (PlayerPrefs.GetInt("S_level" + (i)) == 2)
+            else if (PlayerPrefs.GetInt("S_level" + i) == 2)
             {
                 levels.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(i - 1).transform.GetChild(0).GetComponent<Image>().color = Color.white;
                 levels.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(i - 1).transform.GetChild(1).GetComponent<Image>().color = Color.white;
             }
-            else if (PlayerPrefs.GetInt("S_level" + (i)) == 3)
+            else if (PlayerPrefs.GetInt("S_level" + i) == 3)
             {
                 levels.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(i - 1).transform.GetChild(0).GetComponent<Image>().color = Color.white;
                 levels.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(i - 1).transform.GetChild(1).GetComponent<Image>().color = Color.white;
@@ -456,7 +456,7 @@ public class MenuManager : MonoBehaviour
 
             }
 
-            total_stars = total_stars + PlayerPrefs.GetInt("S_level" + (i));
+            total_stars = total_stars + PlayerPrefs.GetInt("S_level" + i);
         }
     }
 
@@ -467,7 +467,7 @@ public class MenuManager : MonoBehaviour
         total_stars = 0;
         for (int i = 1; i <= 21; i++)
         {
-            total_stars = total_stars + PlayerPrefs.GetInt("S_level" + (i));
+            total_stars = total_stars + PlayerPrefs.GetInt("S_level" + i);
         }
     }
     /// <summary>
@@ -478,17 +478,17 @@ public class MenuManager : MonoBehaviour
     {
         for (int i = 1; i <= 21; i++)
         {
-            if (PlayerPrefs.GetInt("C_level" + (i)) == 1)
+            if (PlayerPrefs.GetInt("C_level" + i) == 1)
             {
                 levels.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(i - 1).transform.GetChild(3).GetComponent<Image>().color = Color.white;
 
             }
-            else if (PlayerPrefs.GetInt("C_level" + (i)) == 2)
+            else if (PlayerPrefs.GetInt("C_level" + i) == 2)
             {
                 levels.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(i - 1).transform.GetChild(3).GetComponent<Image>().color = Color.white;
                 levels.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(i - 1).transform.GetChild(4).GetComponent<Image>().color = Color.white;
             }
-            else if (PlayerPrefs.GetInt("C_level" + (i)) == 3)
+            else if (PlayerPrefs.GetInt("C_level" + i) == 3)
             {
                 levels.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(i - 1).transform.GetChild(3).GetComponent<Image>().color = Color.white;
                 levels.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(i - 1).transform.GetChild(4).GetComponent<Image>().color = Color.white;
@@ -496,7 +496,7 @@ public class MenuManager : MonoBehaviour
 
             }
 
-            total_crowns = total_crowns + PlayerPrefs.GetInt("C_level" + (i));
+            total_crowns = total_crowns + PlayerPrefs.GetInt("C_level" + i);
         }
     }
     public void totalCrownOnleveComplete()
@@ -504,7 +504,7 @@ public class MenuManager : MonoBehaviour
         total_crowns = 0;
         for (int i = 1; i <= 21; i++)
         {
-            total_crowns = total_crowns + PlayerPrefs.GetInt("C_level" + (i));
+            total_crowns = total_crowns + PlayerPrefs.GetInt("C_level" + i);
         }
     }
 

@@ -15,10 +15,10 @@ public class Ui_tweener_manger : MonoBehaviour
         instance = this;
     }
 
-    void MoveUI(RectTransform _traansform , Vector2 position , float moveTime , float delayTime , Ease ease)
+    void MoveUI(RectTransform rectTransform , Vector2 position , float moveTime , float delayTime , Ease ease)
     {
         // DOTween uses scaled time unless told otherwise, so under time scale 0.04 a 1 s move
         // takes 25 s.
-        _traansform.DOAnchorPos(position , moveTime).SetDelay(delayTime).SetEase(ease);
+        rectTransform.DOAnchorPos(position , moveTime).SetDelay(delayTime).SetEase(ease);
     }
 }
